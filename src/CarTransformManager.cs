@@ -1,0 +1,101 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Maps on-screen transform keys to form numbers; input is ignored while a transform animation
+/// plays.
+/// </summary>
+public class CarTransformManager : MonoBehaviour
+{
+	private IPlayerInput playerInputController;
+	private TransformController transformController;
+	/// <summary>
+	/// Static, so it holds the last chosen form across all instances.
+	/// </summary>
+	public static int currentTransform;
+
+	void Start()
+	{
+		StartCoroutine(InitializeCarTransformManager());
+	}
+
+	IEnumerator InitializeCarTransformManager()
+	{
+		playerInputController = Singleton<LevelController>.Instance.GetPlayerInputController ();
+		while (playerInputController == null)
+		{
+			playerInputController = Singleton<LevelController>.Instance.GetPlayerInputController ();
+			yield return null;
+		}
+		transformController = Singleton<LevelController>.Instance.GetTransformController ();
+		while (transformController == null)
+		{
+			transformController = Singleton<LevelController>.Instance.GetTransformController ();
+			yield return null;
+		}
+        TransformController.onCarAnimationComplete += AnimationComplete;
+	}
+
+	public void EnableCarTransformManager()
+	{
+		// Not guarded against adding the handler twice, so each call adds one more subscription.
+		playerInputController.onScreenControllClicked += ChangeCar;
+	}
+
+	public void DisableCarTransformManager()
+	{
+		playerInputController.onScreenControllClicked -= ChangeCar;
+	}
+
+	void OnDestroy()
+	{
+        TransformController.onCarAnimationComplete -= AnimationComplete;
+        // Also runs if initialisation never found the input controller, in which case
+        // playerInputController is still null.
+        DisableCarTransformManager();
+	}
+
+	/// <summary>
+	/// Input comes back only when the transform animation completes.
+	/// </summary>
+	void AnimationComplete (int currentTransform)
+	{
+		EnableCarTransformManager();
+	}
+
+	/// <summary>
+	/// Keys are checked one after another; at most one matches, which sets both the transform and
+	/// currentTransform.
+	/// </summary>
+	private void ChangeCar(Keys key)
+	{
+		if (key == Keys.transformTruck)
+		{
+			BeginTransform(0);
+			currentTransform = 0;
+		}
+		if (key == Keys.transformDrill)
+		{
+			BeginTransform(2);
+			currentTransform = 2;
+		}
+		if (key == Keys.transformGun)
+		{
+			BeginTransform(1);
+			currentTransform = 1;
+		}
+		if (key == Keys.Helicopter)
+		{
+			BeginTransform(3);
+			currentTransform = 3;
+		}
+	}
+
+	public void BeginTransform(int transformNumber)
+	{
+		// Input is unsubscribed right after the transform starts, so no further tap is taken until
+		// AnimationComplete.
+		transformController.StartNewTransform(transformNumber, false);
+		DisableCarTransformManager();
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class InfoPopUp : GenericPopup
+{
+    TextMesh showMessage;
+
+    public override void PerformClickActions(GameObject button)
+    {
+        base.PerformClickActions(button);
+
+        if(button.name == AllButtons.CloseBtn_Info_PopUp.ToString())
+        {
+            ClosePopup(null);
+        }
+    }
+    /// <summary>
+    /// The text object is looked up by name on every call, so "ShowText" must exist in the scene
+    /// when this is called.
+    /// </summary>
+    public void SetText(string message)
+    {
+        showMessage = GameObject.Find("ShowText").GetComponent<TextMesh>();
+        showMessage.text = message;
+    }
+}
