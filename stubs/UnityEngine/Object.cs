@@ -1,0 +1,147 @@
+// Stand-in for UnityEngine.Object (Unity 4 API): name, identity, "destroyed equals null", Destroy/Instantiate/Find statics.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        private static int nextInstanceId;
+
+        private int instanceId;
+        private string objectName;
+        internal bool destroyed;
+
+        public Object()
+        {
+            instanceId = ++nextInstanceId;
+        }
+
+        public string name
+        {
+            get { return GetName(); }
+            set { SetName(value); }
+        }
+
+        internal virtual string GetName()
+        {
+            return objectName;
+        }
+
+        internal virtual void SetName(string value)
+        {
+            objectName = value;
+        }
+
+        public int GetInstanceID()
+        {
+            return instanceId;
+        }
+
+        public override string ToString()
+        {
+            return name + " (" + GetType().FullName + ")";
+        }
+
+        // A copy of a plain asset (material, clip...) for Instantiate; scene objects are copied by the Engine.
+        internal virtual Object CloneAsset()
+        {
+            Object copy = (Object)MemberwiseClone();
+            copy.instanceId = ++nextInstanceId;
+            copy.destroyed = false;
+            return copy;
+        }
+
+        private static bool IsNull(Object o)
+        {
+            return ReferenceEquals(o, null) || o.destroyed;
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = IsNull(a);
+            bool bNull = IsNull(b);
+            if (aNull || bNull)
+            {
+                return aNull && bNull;
+            }
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public static implicit operator bool(Object o)
+        {
+            return !IsNull(o);
+        }
+
+        public static void Destroy(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
+
+        public static void Destroy(Object obj, float t)
+        {
+            if (!IsNull(obj))
+            {
+                Engine.ScheduleDestroy(obj, t);
+            }
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            if (!IsNull(obj))
+            {
+                Engine.DestroyNow(obj);
+            }
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject;
+            if (go == null && target is Component)
+            {
+                go = ((Component)target).gameObject;
+            }
+            if (go != null)
+            {
+                go.dontDestroyOnLoad = true;
+            }
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            return Engine.Instantiate(original, null, null);
+        }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            return Engine.Instantiate(original, position, rotation);
+        }
+
+        public static Object FindObjectOfType(Type type)
+        {
+            List<Object> found = Engine.FindObjects(type, true);
+            return found.Count > 0 ? found[0] : null;
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            return (T)FindObjectOfType(typeof(T));
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<Object> found = Engine.FindObjects(typeof(T), false);
+            T[] result = new T[found.Count];
+            for (int i = 0; i < found.Count; i++)
+            {
+                result[i] = (T)found[i];
+            }
+            return result;
+        }
+    }
+}

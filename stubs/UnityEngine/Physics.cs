@@ -1,0 +1,77 @@
+// Stand-in for UnityEngine.Physics and RaycastHit (Unity 4 API): raycasts against box and sphere colliders.
+namespace UnityEngine
+{
+    public sealed class Physics
+    {
+        public const int DefaultRaycastLayers = ~(1 << 2);
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            RaycastHit hit;
+            return Raycast(new Ray(origin, direction), out hit, distance, layerMask);
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
+        }
+
+        public static bool Raycast(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            RaycastHit hit;
+            return Raycast(ray, out hit, distance, layerMask);
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            hitInfo = new RaycastHit();
+            bool found = false;
+            foreach (Component c in Engine.LiveComponents(typeof(Collider)))
+            {
+                Collider collider = (Collider)c;
+                float d;
+                if (collider.enabled && (layerMask & (1 << collider.gameObject.layer)) != 0
+                    && collider.Intersect(ray, out d) && d <= distance && (!found || d < hitInfo.distance))
+                {
+                    found = true;
+                    hitInfo = new RaycastHit(collider, ray.GetPoint(d), d);
+                }
+            }
+            return found;
+        }
+    }
+
+    public struct RaycastHit
+    {
+        private Collider hitCollider;
+        private Vector3 hitPoint;
+        private float hitDistance;
+
+        internal RaycastHit(Collider collider, Vector3 point, float distance)
+        {
+            hitCollider = collider;
+            hitPoint = point;
+            hitDistance = distance;
+        }
+
+        public Collider collider
+        {
+            get { return hitCollider; }
+        }
+
+        public Vector3 point
+        {
+            get { return hitPoint; }
+        }
+
+        public float distance
+        {
+            get { return hitDistance; }
+        }
+
+        public Transform transform
+        {
+            get { return hitCollider == null ? null : hitCollider.transform; }
+        }
+    }
+}

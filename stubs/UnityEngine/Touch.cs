@@ -1,0 +1,29 @@
+// Stand-in for UnityEngine.Touch and UnityEngine.TouchPhase (Unity 4 API): one finger on the screen.
+namespace UnityEngine
+{
+    public enum TouchPhase
+    {
+        Began = 0,
+        Moved = 1,
+        Stationary = 2,
+        Ended = 3,
+        Canceled = 4
+    }
+
+    public struct Touch
+    {
+        // Stand-in host API: the host builds the touches it feeds to Input.SetTouches.
+        public Touch(Vector2 position, TouchPhase phase, int fingerId = 0)
+        {
+            this.position = position;
+            this.phase = phase;
+            this.fingerId = fingerId;
+            deltaPosition = Vector2.zero;
+        }
+
+        public Vector2 position { get; set; }
+        public TouchPhase phase { get; set; }
+        public int fingerId { get; set; }
+        public Vector2 deltaPosition { get; set; }
+    }
+}
