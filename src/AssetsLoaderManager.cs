@@ -218,7 +218,7 @@ public class AssetsLoaderManager : Singleton<AssetsLoaderManager>, ILoader {
        if (LevelController.nrOfRestarts >= LevelController.restartsToShowAd)
        {
            LevelController.restartsToShowAd = Random.Range(1, 3);
-           if(Singleton<GameManager>.instance.useAds)
+           if(Singleton<GameManager>.Instance.useAds)
            {
                Debug.Log("show add");
            }

@@ -18,6 +18,7 @@ public delegate void CarAnimationComplete( int currentTransform );
 /// </summary>
 public delegate void CarAnimationReverseComplete( int currentTransform, int oldTransform );
 public delegate void CarIsDead();
+public delegate void CarScriptChanged(GenericCar currentCar);
 /// <summary>
 /// Every load result is SUCCESS or ERROR.
 /// </summary>

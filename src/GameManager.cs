@@ -393,8 +393,6 @@ public class GameManager : Singleton<GameManager> {
         DebugMessages.Write("Start game manager");
 
 
-        // With cloud save on, gameStatus is only set by a failed cloud load, so the sound setup
-        // below would dereference null.
         if (useCloudSave)
             LoadCloudData();
         else
@@ -633,6 +631,7 @@ public class GameManager : Singleton<GameManager> {
     {
 
         cloudSaveManager.onCloudLoadingDone += CloudLoadingIsDone;
+        cloudSaveManager.CloudLoad();
 
     }
 
@@ -688,7 +687,7 @@ public class GameManager : Singleton<GameManager> {
         DebugMessages.Write("cloud load event received-> " + error);
 
 
-        if (error == LoadMessages.SUCSSES)
+        if (error == LoadMessages.SUCCESS)
         {
 
         }
@@ -708,7 +707,7 @@ public class GameManager : Singleton<GameManager> {
         DebugMessages.Write("load event received-> " + error);
 
 
-        if (error == LoadMessages.SUCSSES)
+        if (error == LoadMessages.SUCCESS)
         {
 
         }

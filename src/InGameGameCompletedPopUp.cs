@@ -12,12 +12,12 @@ public class InGameGameCompletedPopUp : GenericPopup {
 		// Restart reloads the current level by name, and menu loads the title screen; in both
 		// cases the popup is disabled right after the load is started.
 		if(button.name == AllButtons.RestartButton_InGameGameCompletedPopup.ToString()){
-			loader.LoadNewScene(GameStatus.currentLevel);
+			loader.LoadNewScene(GameStatus.currentLevel, true, LoadingDirection.Default);
 			DisablePopup();
 		}
 		
 		if(button.name == AllButtons.MenuButton_InGameGameCompletedPopup.ToString()){	
-			loader.LoadNewScene(SceneNames.TitleScreen.ToString());
+			loader.LoadNewScene(SceneNames.TitleScreen.ToString(), true, LoadingDirection.Default);
 			DisablePopup();
 		}
 	}

@@ -150,7 +150,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	}
 	
 	private void UpdateColectables(Colectables colectedObject) {
-		if(colectedObject == Colectables.Coin) {
+		if(colectedObject == Colectables.Coins) {
 			LevelController.coinsLocal++;
 		}
 		if(colectedObject == Colectables.Artefact) {

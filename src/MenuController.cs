@@ -265,7 +265,7 @@ public class MenuController : Singleton<MenuController>, IMenuController
         if (trigger == AnimTriggers.StartLevelSelect)
         {
             // Whether a pack is shown picks which reverse-car trigger the platform receives.
-            if (Singleton<GameManager>.instance.GetGameStatus().showPack)
+            if (Singleton<GameManager>.Instance.GetGameStatus().showPack)
             {
                 roundPlatformAnimator.SetTrigger(AnimTriggers.StartCarReverse.ToString());
             }

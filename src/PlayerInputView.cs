@@ -219,7 +219,7 @@ public class PlayerInputView : MonoBehaviour
     void PerformButtonClickActions(GameObject button)
     {
         DebugMessages.Write("PerformButtonClickActions" + button.name);
-        if (button.name == TransformButtons.TruckButton.ToString() && Singleton<LevelController>.Instance.WhatTutorialType == TutorialType.noTutorial&&!GameObject.Find("TimeCounter(Clone)"))
+        if (button.name == TransformButtons.TruckButton.ToString() && Singleton<LevelController>.Instance.WhatTutorialType == TutorialType.tutorial_none&&!GameObject.Find("TimeCounter(Clone)"))
         {
             Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.HUD_ButtonTransform);
             currentTransformButton = button;
@@ -241,7 +241,7 @@ public class PlayerInputView : MonoBehaviour
                 }
             }
             else 
-            if(Singleton<LevelController>.Instance.WhatTutorialType == TutorialType.noTutorial)
+            if(Singleton<LevelController>.Instance.WhatTutorialType == TutorialType.tutorial_none)
             {
                 isOk = true;
 
@@ -276,7 +276,7 @@ public class PlayerInputView : MonoBehaviour
                 }
             }
             else
-            if (Singleton<LevelController>.Instance.WhatTutorialType == TutorialType.noTutorial)
+            if (Singleton<LevelController>.Instance.WhatTutorialType == TutorialType.tutorial_none)
             {
                 isOk = true;
             }
@@ -300,7 +300,7 @@ public class PlayerInputView : MonoBehaviour
                     isOk = true;
             }
             else
-            if (Singleton<LevelController>.Instance.WhatTutorialType == TutorialType.noTutorial)
+            if (Singleton<LevelController>.Instance.WhatTutorialType == TutorialType.tutorial_none)
             {
                 isOk = true;
             }

@@ -85,7 +85,7 @@ public class StoryTellingPopup : GenericPopup
 		
 
 		// The voice-over plays only in Chinese, so specialSound stays null otherwise.
-		if (TextManager.currentLanguage == Languages.Chinese)
+		if (TextManager.currentLanguage == SuportedLanguages.CN)
 		{
 
 			specialSound = new SpecialSounds(voiceOver, null);

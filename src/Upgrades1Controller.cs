@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using TweenTools;
 
 
 public class Upgrades1Controller : GenericMenuInterfaceController
