@@ -3,8 +3,7 @@ using System;
 
 
 /// <summary>
-/// Only the completion event works; saving or loading throws, so GameManager's cloudSave flag must
-/// stay off.
+/// There is no cloud service: a load reports ERROR, so GameManager falls back to the local save.
 /// </summary>
 public  class CloudSaveManager: ICloudSave<SavedProperties>
 {
@@ -27,6 +26,7 @@ public  class CloudSaveManager: ICloudSave<SavedProperties>
 
     public SavedProperties CloudLoad()
     {
-        throw new NotSupportedException("Cloud load is not available.");
+        TriggerCloudLoadingDoneEvent(LoadMessages.ERROR);
+        return null;
     }
 }

@@ -35,6 +35,7 @@ public class LoadingAnimationManager : MonoBehaviour, ILoadingAnimation
     public void LoadPrefab(LoadingDirection direction)
     {
         loadingPrefab = Instantiate(Resources.Load("Loading/" + PopupNames.LoadingPrefab)) as GameObject;
+        DontDestroyOnLoad(loadingPrefab);
         loadingAnimator = loadingPrefab.GetComponent<Animator>();
         logoAnimator = GameObject.Find("Logo").GetComponent<Animator>();
         GameObject.Find("LoadingText").renderer.material.color = new Color(1, 1, 1, 0);

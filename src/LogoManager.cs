@@ -14,6 +14,7 @@ public class LogoManager : MonoBehaviour,ILogo
     public void ShowLogo()
     {
         DebugMessages.Write("Logo shown");
+        Invoke("TriggerLogoAnimationCompleteEvent", 3f);
      
     }
 	

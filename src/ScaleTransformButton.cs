@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ScaleTransformButton : MonoBehaviour
+{
+    public void SetDefaultScale() { throw new System.NotImplementedException(); }
+}
