@@ -61,11 +61,15 @@ namespace UnityEngine
 
         // ---- Host API ----
 
+        // Everything in the scene is destroyed as when the application quits (OnDisable, OnDestroy).
         public static void Reset()
         {
-            foreach (GameObject go in sceneObjects)
+            foreach (GameObject go in sceneObjects.ToArray())
             {
-                MarkDestroyed(go);
+                if (!go.destroyed && go.transformComponent.parentTransform == null)
+                {
+                    DestroyGameObject(go);
+                }
             }
             foreach (Object asset in Resources.AllAssets())
             {

@@ -95,6 +95,16 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
+            foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (Type type in new[] { required.m_Type0, required.m_Type1, required.m_Type2 })
+                {
+                    if (type != null && GetComponent(type) == null)
+                    {
+                        AddComponent(type);
+                    }
+                }
+            }
             Component c = AttachNew(componentType);
             if (inScene && activeInHierarchy)
             {

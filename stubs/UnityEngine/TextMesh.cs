@@ -21,6 +21,7 @@ namespace UnityEngine
         Right = 2
     }
 
+    [RequireComponent(typeof(MeshRenderer))]
     public sealed class TextMesh : Component
     {
         public string text { get; set; } = "";
