@@ -744,6 +744,8 @@ namespace UnityEngine
             if (yielded is WaitForSeconds)
             {
                 co.resumeTime = Time.timeExact + ((WaitForSeconds)yielded).seconds;
+                // It starts waiting at the end of the frame, so even a wait of 0 resumes in a later frame.
+                co.waitFrame = Time.frameCount;
             }
             else if (yielded is WaitForEndOfFrame)
             {
