@@ -42,6 +42,10 @@ public static class MenuScene
         TitleScreenController titleController = title.AddComponent<TitleScreenController>();
         titleController.aboutus = Button(title, AllButtons.AboutUsButton_TitleScreen.ToString());
         titleController.moregames = Button(title, AllButtons.MoreGameButton_TitleScreen.ToString());
+        foreach (AllButtons button in new[] { AllButtons.PlayButton_TitleScreen, AllButtons.SettingsButton_TitleScreen, AllButtons.RewardButton_TitleScreen })
+        {
+            Button(title, button.ToString());
+        }
 
         GameObject bar = Screen(MenuInterfaces.NavigationBar);
         NavigationBarScript barScript = bar.AddComponent<NavigationBarScript>();
@@ -67,6 +71,10 @@ public static class MenuScene
             upgradesController.coverGo[i] = Child(upgrades, "Cover" + i);
         }
         upgradesController.vipreward = Button(upgrades, AllButtons.GainVipReward_Button.ToString());
+        foreach (string name in "BackButton_Menu Navi_Shop_Button NextButton_Upgrades UpgradeButton_Upgrades SignUpButton_Upgrades NextCarButton_Upgrades PreviousCarButton_Upgrades Normal_0_Trans_Button Gun_1_Trans_Button Drill_2_Trans_Button Helicopter_3_Trans_Button".Split(' '))
+        {
+            Button(upgrades, name);
+        }
     }
 
     /// <summary>
