@@ -26,8 +26,14 @@ public class GenericMenuInterfaceView : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Only the first load after Start enables the view: a later one (another screen's, or the
+    /// second of the two events) must not enable it behind a popup it opened.
+    /// </summary>
     public virtual void AllWasLoaded(string currentInterface)
     {
+        menuController.onMenuInterfaceWasLoaded -= AllWasLoaded;
+        loader.onInterfaceWasLoaded -= AllWasLoaded;
         EnableGenericInterfaceView();
     }
 
