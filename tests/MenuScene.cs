@@ -19,6 +19,9 @@ public static class MenuScene
         TransformController.onCarAnimationReverseComplete = null;
         PurchaseManager.onPurchase = null;
         PurchaseManager.giftPos = 0;
+        PurchaseManager.buttonType = 1;
+        PurchaseManager.priceOpacity = 255;
+        PurchaseManager.cheatBuy = true;
         Engine.RegisterScene(SceneNames.TitleScreen.ToString(), () =>
         {
             new GameObject("MenuScriptsHolder").AddComponent<MenuController>();
