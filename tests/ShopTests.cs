@@ -34,6 +34,7 @@ public class ShopTests : MenuTest
         MenuScene.Click("Navi_Shop_Button");
         Engine.Frames(3);
         Assert.Equal("10", TextOf("ShopCoinsText"));
+        Assert.True(InState("Upgrades1", "Idle"));
 
         MenuScene.Click("pack1");
         Assert.Contains("Android bridge: Pay 200金币 2.00", log);
