@@ -113,6 +113,8 @@ public class GameManager : Singleton<GameManager> {
         SetAssetLoader(gameObject.AddComponent<AssetsLoaderManager>());
         SetTweenAnimation(new TweenManager());
         SetInputManager(gameObject.AddComponent<InputManager>());
+        // Menu buttons are hit through the GUI camera; a level's PlayerInputView sets it again.
+        inputManager.SetCamera(CameraManagerGlobal.guiCamera);
         // Assigned unconditionally, so the multilanguage flag never leaves the text manager null.
         SetTextManager(new TextManager());
         SetSoundManager(gameObject.AddComponent<SoundManager>());

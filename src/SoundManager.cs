@@ -102,14 +102,24 @@ public class SoundManager : MonoBehaviour, ISound
         source.Play();
     }
 
+    /// <summary>
+    /// A special sound keeps its AudioSource while it lives (Truck adds its engine again on each
+    /// transform); a destroyed one is replaced.
+    /// </summary>
     public void AddSpecialSound(SpecialSounds sound, bool loop = true)
     {
-        sound.audioSource = cameraRef.AddComponent<AudioSource>();
+        if (sound.audioSource == null)
+        {
+            sound.audioSource = cameraRef.AddComponent<AudioSource>();
+        }
         sound.audioSource.clip = allSounds.GetSound(sound.name);
         sound.audioSource.loop = loop;
         sound.audioSource.volume = FxLevel();
         sound.audioSource.Play();
-        specialSounds.Add(sound);
+        if (!specialSounds.Contains(sound))
+        {
+            specialSounds.Add(sound);
+        }
     }
 
     public void StopSoundsWithFade()
