@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J9 input through the GUI camera onto the Buttons layer; J10 purchases through the Android bridge.
+/// </summary>
+public class InputAndPurchaseTests : StartupTest
+{
+    [Fact]
+    public void MouseAndTouchesReachTheButtonUnderThem()
+    {
+        StartGame();
+        IInput input = GameManager.Instance.GetInputManager();
+        Vector3 at = new Vector3(0f, 0f, 5f);
+        Button("Play", at);
+        Make("Decor").AddComponent<BoxCollider>().transform.position = new Vector3(0f, 0f, 3f);
+        List<string> events = new List<string>();
+        input.onScreenTouch += position => events.Add("touch");
+        input.onScreenTouchEnded += position => events.Add("ended");
+        input.onButtonPressed += button => events.Add("pressed " + button.name);
+        input.onScreenMoved += (position, button) => events.Add("moved " + button.name);
+        input.onButtonDown += button => events.Add("down " + button.name);
+        input.onButtonUp += button => events.Add("up " + button.name);
+        input.onButtonHover += button => events.Add("hover");
+        Vector2 screen = CameraManagerGlobal.guiCamera.WorldToScreenPoint(at);
+        System.Func<string> frame = () =>
+        {
+            Engine.Frame();
+            string result = string.Join(",", events);
+            events.Clear();
+            return result;
+        };
+
+        Input.mousePosition = screen;
+        Assert.Equal("hover", frame());
+        Input.SetButton("Fire1", true);
+        Assert.Equal("touch,pressed Play,moved Play,down Play,hover", frame());
+        Input.SetButton("Fire1", false);
+        Assert.Equal("ended,up Play,hover", frame());
+        Input.mousePosition = Vector3.zero;
+        Assert.Equal("", frame());
+
+        Application.platform = RuntimePlatform.Android;
+        string[] expected =
+        {
+            "touch,down Play,hover", "touch,moved Play,hover", "touch,pressed Play,hover", "touch,ended,up Play,hover"
+        };
+        TouchPhase[] phases = { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Stationary, TouchPhase.Ended };
+        for (int i = 0; i < phases.Length; i++)
+        {
+            Input.SetTouches(new Touch(screen, phases[i]));
+            Assert.Equal(expected[i], frame());
+        }
+
+        // A finger that slides off the button lets it go.
+        Input.SetTouches(new Touch(screen, TouchPhase.Began));
+        frame();
+        Input.SetTouches(new Touch(Vector2.zero, TouchPhase.Moved));
+        Assert.Equal("touch,up Play", frame());
+    }
+
+    [Fact]
+    public void APurchaseGrantsNothingUntilThePaidAnswerComes()
+    {
+        StartGame();
+        Make("PurchaseManager").AddComponent<PurchaseManager>();
+        GameObject shop = Make(PopupNames.Shop_Popup.ToString());
+        shop.AddComponent<ShopPopup>().CoinsText = Make("Coins", shop).AddComponent<TextMesh>();
+        Resources.Register("Popups/" + PopupNames.Shop_Popup, shop);
+        Engine.Frame();
+        // ShopControl asked the Android side for the layout and turned music and sound on.
+        Assert.Equal(0, PurchaseManager.shopControl);
+        Assert.Equal(1, PlayerPrefs.GetInt("music"));
+        Assert.Equal(1, PlayerPrefs.GetInt("sound"));
+
+        GameManager.Instance.GetAssetLoader().LoadPopup(PopupNames.Shop_Popup.ToString(), null);
+        Engine.Frames(2);
+        Click("pack5");
+        Assert.Contains("[Log] Android bridge: Pay 5个能量核心 5.00 (stand-in: unpaid)", log);
+        Engine.RunFor(2f);
+        Assert.Equal(0, Status.savedProperties.propPowerCount);
+
+        PurchaseManager.instance.OnPurchase();
+        Assert.Equal(5, Status.savedProperties.propPowerCount);
+        Assert.Equal(5, new SaveManager().Load().propPowerCount);
+    }
+
+    [Fact]
+    public void TheAndroidSideSetsTheShopOptionsAndOpensMoreGames()
+    {
+        StartGame();
+        GameObject manager = Make("PurchaseManager");
+        manager.AddComponent<PurchaseManager>();
+        Engine.Frame();
+        string[][] calls =
+        {
+            new[] { "SetCheatBuy", "false" }, new[] { "SetShowMoreGames", "false" }, new[] { "SetAboutString", "About" }
+        };
+        foreach (string[] call in calls)
+        {
+            manager.SendMessage(call[0], call[1]);
+        }
+        manager.SendMessage("SetButtonType", 2);
+        manager.SendMessage("SetPriceOpacity", 128);
+        Assert.False(PurchaseManager.cheatBuy);
+        Assert.False(PurchaseManager.moregames);
+        Assert.Equal(2, PurchaseManager.buttonType);
+        Assert.Equal(128, PurchaseManager.priceOpacity);
+
+        GameObject about = Make(PopupNames.AboutUs_Popup.ToString());
+        about.AddComponent<AboutusPopup>().aboutus = about.AddComponent<TextMesh>();
+        Resources.Register("Popups/" + PopupNames.AboutUs_Popup, about);
+        GameManager.Instance.GetAssetLoader().LoadPopup(PopupNames.AboutUs_Popup.ToString(), null);
+        Engine.Frame();
+        Assert.Equal("About", GameObject.Find("AboutUs_Popup").GetComponent<TextMesh>().text);
+
+        PurchaseManager.MoreGames();
+        Assert.Contains("[Log] Android bridge: MoreGames", log);
+
+        // Back to the defaults the other tests start from.
+        manager.SendMessage("SetCheatBuy", "true");
+        manager.SendMessage("SetShowMoreGames", "true");
+        manager.SendMessage("SetAboutString", "");
+        manager.SendMessage("SetButtonType", 1);
+        manager.SendMessage("SetPriceOpacity", 255);
+    }
+}
