@@ -83,7 +83,7 @@ public class SoundManager : MonoBehaviour, ISound
 
         if (_fadeIn)
         {
-            StartCoroutine(Fade(musicSource, MusicLevel(), false));
+            StartCoroutine(Fade(musicSource, false));
         }
     }
 
@@ -125,7 +125,7 @@ public class SoundManager : MonoBehaviour, ISound
     public void StopSoundsWithFade()
     {
         StopAllCoroutines();
-        StartCoroutine(Fade(musicSource, 0, true));
+        StartCoroutine(Fade(musicSource, true));
     }
 
     public void StopAllSounds()
@@ -179,16 +179,20 @@ public class SoundManager : MonoBehaviour, ISound
         musicSource.Stop();
     }
 
-    IEnumerator Fade(AudioSource source, float target, bool stopAtEnd)
+    /// <summary>
+    /// Fades in to the music level as it is at each step (a volume set meanwhile is kept), or out
+    /// to silence and stops.
+    /// </summary>
+    IEnumerator Fade(AudioSource source, bool fadeOut)
     {
         float start = source.volume;
         for (float t = 0; t < fadeTime; t += Time.deltaTime)
         {
-            source.volume = Mathf.Lerp(start, target, t / fadeTime);
+            source.volume = Mathf.Lerp(start, fadeOut ? 0 : MusicLevel(), t / fadeTime);
             yield return null;
         }
-        source.volume = target;
-        if (stopAtEnd)
+        source.volume = fadeOut ? 0 : MusicLevel();
+        if (fadeOut)
         {
             source.Stop();
         }

@@ -70,7 +70,11 @@ public class ServicesTests : StartupTest
         Assert.Equal(0f, music.volume);
         Engine.RunFor(0.5f);
         Assert.InRange(music.volume, 0.2f, 0.6f);
+        // Music turned off during the fade-in stays off.
+        sound.ChangeMusicState();
         Engine.RunFor(0.6f);
+        Assert.Equal(0f, music.volume);
+        sound.ChangeMusicState();
         Assert.Equal(0.8f, music.volume);
         sound.AddLoopSound(SoundNames.TS_Music);
         Assert.Equal(0.8f, music.volume);
@@ -94,13 +98,9 @@ public class ServicesTests : StartupTest
         Assert.Equal(0.3f, sound.GetFxVolume());
         Assert.Equal(0.3f, engineSource.volume);
         Assert.Equal(0.6f, music.volume);
-        sound.ChangeMusicState();
         sound.ChangeFxState();
-        Assert.Equal(0f, music.volume);
         Assert.Equal(0f, engineSource.volume);
-        sound.ChangeMusicState();
         sound.ChangeFxState();
-        Assert.Equal(0.6f, music.volume);
         Assert.Equal(0.3f, engineSource.volume);
 
         sound.StopSoundsWithFade();
