@@ -109,6 +109,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	}
 	
 	public void OpenFreeGift3() {
+		PurchaseManager.giftPos = 3;
         giftIsShow = true;
 		Singleton<LevelController>.Instance.PauseGame();
 		correspondingController.LoadPopup(PopupNames.FreeGift2_Popup.ToString(), gameObject);
@@ -119,6 +120,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	/// </summary>
 	/// <param name="value">Value.</param>
 	public void OpenGift(string value) {
+		PurchaseManager.giftPos = 3;
 		Singleton<LevelController>.Instance.PauseGame();
 		switch(value) {
 		case "1":

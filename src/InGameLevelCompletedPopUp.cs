@@ -34,6 +34,7 @@ public class InGameLevelCompletedPopUp  : GenericPopup
     }
     public void OpenFreeGift4()
     {
+        PurchaseManager.giftPos = 4;
         DisablePopup();
         Singleton<GameManager>.Instance.GetAssetLoader().LoadPopup(PopupNames.FreeGift3_Popup.ToString() , gameObject);
     }
@@ -44,6 +45,7 @@ public class InGameLevelCompletedPopUp  : GenericPopup
     /// </summary>
     public void OpenGift(string value)
     {
+        PurchaseManager.giftPos = 4;
         DisablePopup();
         switch(value)
         {

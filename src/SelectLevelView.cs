@@ -30,17 +30,20 @@ public class SelectLevelView : GenericMenuInterfaceView
 
     public void OpenFreeGift1()
     {
+        PurchaseManager.giftPos = 2;
         DisableGenericInterfaceView(false);
         Singleton<GameManager>.Instance.GetAssetLoader().LoadPopup(PopupNames.FreeGift1_Popup.ToString(), gameObject);
     }
 
     public void OpenFreeGift2()
     {
+        PurchaseManager.giftPos = 2;
         DisableGenericInterfaceView(false);
         Singleton<GameManager>.Instance.GetAssetLoader().LoadPopup(PopupNames.FreeGift2_Popup.ToString(), gameObject);
     }
     public void OpenGift(string value)
     {
+        PurchaseManager.giftPos = 2;
         DisableGenericInterfaceView(false);
         switch (value)
         {
