@@ -1,12 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// In-game counterpart of GenericMenuInterfaceView: takes button clicks only while enabled.
+/// In-game counterpart of GenericMenuInterfaceView: enabled once the scene or interface it belongs
+/// to has loaded, it takes button clicks only while enabled.
 /// </summary>
 public class GenericInterfaceView : MonoBehaviour
 {
     protected IInput inputManager;
     protected bool viewIsEnabled;
+    ILoader loader;
     GenericInterfaceController controller;
 
     protected GenericInterfaceController correspondingController
@@ -24,6 +26,13 @@ public class GenericInterfaceView : MonoBehaviour
     public virtual void Start()
     {
         inputManager = Singleton<GameManager>.Instance.GetInputManager();
+        loader = Singleton<GameManager>.Instance.GetAssetLoader();
+        loader.onInterfaceWasLoaded += AllWasLoaded;
+    }
+
+    public virtual void AllWasLoaded(string currentInterface)
+    {
+        EnableGenericInterfaceView();
     }
 
     public virtual void Update()
@@ -62,6 +71,7 @@ public class GenericInterfaceView : MonoBehaviour
         if (inputManager != null)
         {
             inputManager.onButtonUp -= PerformClickActions;
+            loader.onInterfaceWasLoaded -= AllWasLoaded;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Collider, BoxCollider and SphereCollider (Unity 4 API): shapes that raycasts hit.
+// Stand-in for UnityEngine.Collider, BoxCollider and SphereCollider (Unity 4 API): shapes that raycasts hit; triggers that rigidbodies touch.
 using System;
 
 namespace UnityEngine
@@ -6,6 +6,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
 
         public virtual Bounds bounds
         {
@@ -22,6 +23,7 @@ namespace UnityEngine
         internal override void CopyFrom(Component original)
         {
             enabled = ((Collider)original).enabled;
+            isTrigger = ((Collider)original).isTrigger;
         }
     }
 

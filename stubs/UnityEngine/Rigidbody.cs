@@ -1,10 +1,13 @@
-// Stand-in for UnityEngine.Rigidbody (Unity 4 API): settings; forces and velocities move the object plainly (no gravity, no collisions).
+// Stand-in for UnityEngine.Rigidbody (Unity 4 API): settings; forces and velocities move the object plainly (no gravity, no collisions);
+// OnTriggerEnter when its colliders come to overlap a trigger.
+using System.Collections.Generic;
 namespace UnityEngine
 {
     public sealed class Rigidbody : Component
     {
         private Vector3 force = Vector3.zero;
         private Vector3 torque = Vector3.zero;
+        private List<Collider> touching = new List<Collider>();
 
         public Vector3 velocity { get; set; } = Vector3.zero;
         public Vector3 angularVelocity { get; set; } = Vector3.zero;
@@ -36,6 +39,7 @@ namespace UnityEngine
             {
                 force = Vector3.zero;
                 torque = Vector3.zero;
+                Touch();
                 return;
             }
             velocity = (velocity + force * (deltaTime / mass)) * (1f / (1f + drag * deltaTime));
@@ -50,6 +54,35 @@ namespace UnityEngine
             {
                 transform.rotation = Quaternion.Euler(angularVelocity * (deltaTime * Mathf.Rad2Deg)) * transform.rotation;
             }
+            Touch();
+        }
+
+        // A collider of the body's object or its children overlapping another one, either being a trigger, is a contact;
+        // a new contact sends OnTriggerEnter(other) to the body's object (to every script, enabled or not, as Unity).
+        private void Touch()
+        {
+            Collider[] own = gameObject.GetComponentsInChildren<Collider>();
+            List<Collider> now = new List<Collider>();
+            foreach (Component c in Engine.LiveComponents(typeof(Collider)))
+            {
+                Collider other = (Collider)c;
+                foreach (Collider mine in own)
+                {
+                    if (other.enabled && mine.enabled && (mine.isTrigger || other.isTrigger) && System.Array.IndexOf(own, other) < 0
+                        && !now.Contains(other) && mine.bounds.Intersects(other.bounds))
+                    {
+                        now.Add(other);
+                    }
+                }
+            }
+            foreach (Collider other in now)
+            {
+                if (!touching.Contains(other) && other.enabled && !destroyed)
+                {
+                    gameObject.SendMessage("OnTriggerEnter", other, SendMessageOptions.DontRequireReceiver);
+                }
+            }
+            touching = now;
         }
 
         internal override void CopyFrom(Component original)
