@@ -209,6 +209,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	{
 		DebugMessages.Write("DisableGenericInterfaceView" + gameObject.name);
 		GenericCar.onLifeChanged -= UpdateLife;
+		playerController.onObjectColected -= UpdateColectables;
 		LevelController.onCarScriptChanged -= CarScriptChanged;
 		base.DisableGenericInterfaceView(true);
 	}

@@ -105,6 +105,7 @@ public class PlayerInputView : MonoBehaviour
 
     void CarAnimation(int currentTransform)
     {
+        currentTransformTaste = currentTransform + 1;
         Time.timeScale = 1;
         GameManager.useSlowMotion = false;
         AddClickActions();

@@ -33,4 +33,83 @@ public class LevelPlayTests : LevelScene
         Assert.Equal(MenuInterfaces.LevelSelect, GameManager.Instance.GetInterfaceToLoad());
         Assert.False(RestartGame().GetGameStatus().GetLevel(0, 0, 1).levelLocked);
     }
+
+    [Fact]
+    public void ThePauseMenuStandsTheGameResumesItAfterACountdownRestartsTheLevelAndLeavesForTheGarage()
+    {
+        Play();
+        Click(AllButtons.MenuButton_InGameInterface.ToString());
+        Assert.NotNull(GameObject.Find(PopupNames.InGameMenu_Popup.ToString()));
+        Assert.Equal(0, Time.timeScale);
+        float clock = Level.GetTimeManager().GetFloatTime();
+        Engine.RunFor(2);
+        Assert.Equal(clock, Level.GetTimeManager().GetFloatTime());
+
+        Click(AllButtons.ResumeButton_InGameMenuPopup.ToString());
+        Engine.Frame();
+        Assert.Null(GameObject.Find(PopupNames.InGameMenu_Popup.ToString()));
+        Assert.NotNull(GameObject.Find("TimeCounter(Clone)"));
+        Assert.True(Engine.RunUntil(() => Time.timeScale == 1));
+        Engine.RunFor(1);
+        Assert.True(Level.GetTimeManager().GetFloatTime() < clock);
+        Touch(Place("Coins", "Coin", 5));
+        Assert.Equal(1, LevelController.coinsLocal);
+
+        int restarts = LevelController.nrOfRestarts;
+        Click(AllButtons.MenuButton_InGameInterface.ToString());
+        Load(Scene, () => Click(AllButtons.RestartButton_InGameMenuPopup.ToString()));
+        Assert.Equal(restarts + 1, LevelController.nrOfRestarts);
+        Assert.True(Engine.RunUntil(() => !Level.isCounting));
+        Click(AllButtons.MenuButton_InGameInterface.ToString());
+        Load(SceneNames.Garage_Small.ToString(), () => Click(AllButtons.MenuButton_InGameMenuPopup.ToString()));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(MenuInterfaces.LevelSelect, GameManager.Instance.GetInterfaceToLoad());
+    }
+
+    [Fact]
+    public void AtZeroTheClockRunsOutOnceAndTheContinuePopupLeavesForTheGarage()
+    {
+        Play(setup: level => Status.GetLevel(0, 0, 0).levelTime = 6);
+        Engine.RunFor(2);
+        Assert.Equal(Color.red, Text("TimeText").color);
+        Assert.True(Engine.RunUntil(() => GameObject.Find(PopupNames.LevelFailedContinue_Popup.ToString()) != null));
+        Engine.RunFor(1);
+        Assert.Equal("00:00", Text("TimeText").text);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Single(Object.FindObjectsOfType<OutOfTimePopup>());
+        Load(SceneNames.Garage_Small.ToString(), () => Click(AllButtons.MenuButton_InGameLevelCompletedPopup.ToString()));
+    }
+
+    [Fact]
+    public void DamageLowersTheLifeAndAtZeroTheCarIsDeadAndTheGameOverViewTakesTheInterfacesPlace()
+    {
+        Play();
+        Level.GetPlayerController().ApplyDamage(60);
+        Assert.Equal("40", Text("HealthText").text);
+        Assert.True(GameObject.Find("DamageIndicator").activeSelf);
+        Engine.RunFor(1);
+        Assert.Null(GameObject.Find("DamageIndicator"));
+
+        Load(GUIInterfaceNames.GameOver.ToString(), () => Level.GetPlayerController().ApplyDamage(40));
+        Assert.True(LevelController.carDead);
+        Assert.Null(GameObject.Find("InGameInterface(Clone)"));
+        Level.GetPlayerController().ApplyDamage(-30);
+        Assert.Equal(0, LevelController.carLife);
+        Load(SceneNames.TitleScreen.ToString(), () => Click(AllButtons.MainMenuButton_GameOver.ToString()));
+    }
+
+    [Fact]
+    public void FinishingTheLastLevelCompletesTheGame()
+    {
+        Play(setup: level =>
+        {
+            Status.GetPack(4).worlds.ForEach(world => world.done = true);
+            Status.SetCurrentLevel(4, 2, 4);
+        });
+        Touch(Place("Finish", "Finish", 10));
+        Engine.Frame();
+        Assert.True(Status.gameDone);
+        Assert.NotNull(GameObject.Find(PopupNames.GameCompleted_Popup.ToString()));
+        Load(SceneNames.TitleScreen.ToString(), () => Click(AllButtons.MenuButton_InGameGameCompletedPopup.ToString()));
+    }
 }

@@ -44,6 +44,9 @@ public abstract class LevelScene : GameTest
     /// </summary>
     protected void Play(bool animated = false, Action<LevelController> setup = null, bool countdown = true)
     {
+        // An earlier test's level ended by the engine's reset may have left its view listening.
+        LevelController.onCarScriptChanged = null;
+        GenericCar.onLifeChanged = null;
         StartGame();
         Register();
         Engine.RegisterScene(Scene, () => Build(animated, setup));
@@ -58,13 +61,21 @@ public abstract class LevelScene : GameTest
     }
 
     /// <summary>
-    /// Through the loader, as the game loads a scene; true once it reports the load.
+    /// Through the loader, as the level select does, or by what start does; until the loader
+    /// reports the scene loaded.
     /// </summary>
-    protected static void Load(string scene)
+    protected static void Load(string scene, Action start = null)
     {
         string loaded = null;
         GameManager.Instance.GetAssetLoader().onInterfaceWasLoaded += name => loaded = name;
-        GameManager.Instance.GetAssetLoader().LoadNewScene(scene, true, LoadingDirection.Default);
+        if (start == null)
+        {
+            GameManager.Instance.GetAssetLoader().LoadNewScene(scene, true, LoadingDirection.Default);
+        }
+        else
+        {
+            start();
+        }
         Assert.True(Engine.RunUntil(() => loaded == scene));
     }
 
@@ -78,6 +89,18 @@ public abstract class LevelScene : GameTest
         GameObject button = GameObject.Find(name) ?? new GameObject(name);
         Buttons.TriggerButtonDownEvent(button);
         Buttons.TriggerButtonUpEvent(button);
+        Engine.Frame();
+    }
+
+    /// <summary>
+    /// A tap on the screen over the button, as the GUI camera sees it.
+    /// </summary>
+    protected static void Tap(string name)
+    {
+        Input.mousePosition = CameraManagerGlobal.guiCamera.WorldToScreenPoint(GameObject.Find(name).transform.position);
+        Input.SetButton("Fire1", true);
+        Engine.Frame();
+        Input.SetButton("Fire1", false);
         Engine.Frame();
     }
 
@@ -179,7 +202,7 @@ public abstract class LevelScene : GameTest
         Resources.Register("Popups/" + PopupNames.LevelCompleted_Popup, completed);
         foreach (string path in new[] { "Effects/HpEffect", "Effects/TimeEffect", "Arrow/ArrowHolder_InGame" })
         {
-            Resources.Register(path, new GameObject(path));
+            Resources.Register(path, new GameObject(path.Substring(path.IndexOf('/') + 1)));
         }
     }
 
@@ -203,7 +226,9 @@ public abstract class LevelScene : GameTest
         Go(AllButtons.FireButton_InGameInterface.ToString(), hud);
         for (int i = 0; i < 3; i++)
         {
-            controller.buttons[i] = Go(((TransformButtons)(i + 1)).ToString(), hud, typeof(ScaleTransformButton));
+            controller.buttons[i] = Go(((TransformButtons)(i + 1)).ToString(), hud, typeof(ScaleTransformButton), typeof(BoxCollider));
+            controller.buttons[i].layer = LayerMask.NameToLayer("Buttons");
+            controller.buttons[i].transform.position = new Vector3(i * 2, 0, 10);
             controller.buttons[i].GetComponent<ScaleTransformButton>().enabled = false;
             controller.buttonIcons[i] = Go("Icon", controller.buttons[i], typeof(SpriteRenderer));
         }
