@@ -117,12 +117,12 @@ public abstract class LevelScene : GameTest
     }
 
     /// <summary>
-    /// Puts the truck on a level object and lets the engine find the contact.
+    /// Puts the truck on a level object: the engine finds the contact, the next frame shows it.
     /// </summary>
     protected void Touch(GameObject thing)
     {
         truck.transform.position = thing.transform.position;
-        Engine.Frame();
+        Engine.Frames(2);
     }
 
     /// <summary>
