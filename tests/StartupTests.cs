@@ -10,7 +10,7 @@ public class StartupTests : StartupTest
     [Fact]
     public void StartUpPlaysVideoThenLogoThenLoadsTheTitleScene()
     {
-        GameManager gameManager = StartGame();
+        GameManager gameManager = StartGame(gm => Application.systemLanguage = SystemLanguage.Chinese);
 
         Assert.Equal("TitleScreen", Application.loadedLevelName);
         int video = log.IndexOf("[Log] Full-screen movie played: PublisherVideo.mp4");
@@ -24,6 +24,7 @@ public class StartupTests : StartupTest
         Assert.Equal(0.7f, gameManager.GetSoundManager().GetFxVolume());
         Assert.Equal(1, QualitySettings.GetQualityLevel());
         Assert.Equal(1, Status.savedProperties.quality);
+        Assert.Equal((int)SuportedLanguages.CN, Status.savedProperties.language);
     }
 
     [Fact]
@@ -56,10 +57,11 @@ public class StartupTests : StartupTest
         Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "IntroCinematic"));
         Assert.False(Status.savedProperties.showCinematic);
 
-        // clearData wipes the save.
+        // clearData wipes the save; a small GPU gets the low quality.
         Engine.Reset();
-        StartGame(gm => gm.clearData = true);
+        StartGame(gm => { gm.clearData = true; SystemInfo.graphicsMemorySize = 128; });
         Assert.Equal(0, Status.GetTotalCoins());
+        Assert.Equal(0, QualitySettings.GetQualityLevel());
         Assert.False(Status.savedProperties.showCinematic);
     }
 
