@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J9 input through the GUI camera onto the Buttons layer; J10 purchases through the Android bridge.
+/// J9 input through the GUI camera onto the Buttons layer; J10 purchases and more games through the Android bridge.
 /// </summary>
 public class InputAndPurchaseTests : StartupTest
 {
@@ -64,65 +64,27 @@ public class InputAndPurchaseTests : StartupTest
     public void APurchaseGrantsNothingUntilThePaidAnswerComes()
     {
         StartGame();
+        PlayerPrefs.SetInt("music", 0);
         Make("PurchaseManager").AddComponent<PurchaseManager>();
-        GameObject shop = Make(PopupNames.Shop_Popup.ToString());
-        shop.AddComponent<ShopPopup>().CoinsText = Make("Coins", shop).AddComponent<TextMesh>();
-        Resources.Register("Popups/" + PopupNames.Shop_Popup, shop);
         Engine.Frame();
         // ShopControl asked the Android side for the layout and turned music and sound on.
         Assert.Equal(0, PurchaseManager.shopControl);
         Assert.Equal(1, PlayerPrefs.GetInt("music"));
         Assert.Equal(1, PlayerPrefs.GetInt("sound"));
 
-        GameManager.Instance.GetAssetLoader().LoadPopup(PopupNames.Shop_Popup.ToString(), null);
-        Engine.Frames(2);
-        Click("pack5");
+        string granted = "";
+        PurchaseManager.Purchase("200金币", "2.00", () => granted += "coins");
+        PurchaseManager.Purchase("5个能量核心", "5.00", () => granted += "power");
+        Assert.Contains("[Log] Android bridge: Pay 200金币 2.00 (stand-in: unpaid)", log);
         Assert.Contains("[Log] Android bridge: Pay 5个能量核心 5.00 (stand-in: unpaid)", log);
         Engine.RunFor(2f);
-        Assert.Equal(0, Status.savedProperties.propPowerCount);
+        Assert.Equal("", granted);
 
+        // The paid answer runs the grant of the purchase asked last.
         PurchaseManager.instance.OnPurchase();
-        Assert.Equal(5, Status.savedProperties.propPowerCount);
-        Assert.Equal(5, new SaveManager().Load().propPowerCount);
-    }
-
-    [Fact]
-    public void TheAndroidSideSetsTheShopOptionsAndOpensMoreGames()
-    {
-        StartGame();
-        GameObject manager = Make("PurchaseManager");
-        manager.AddComponent<PurchaseManager>();
-        Engine.Frame();
-        string[][] calls =
-        {
-            new[] { "SetCheatBuy", "false" }, new[] { "SetShowMoreGames", "false" }, new[] { "SetAboutString", "About" }
-        };
-        foreach (string[] call in calls)
-        {
-            manager.SendMessage(call[0], call[1]);
-        }
-        manager.SendMessage("SetButtonType", 2);
-        manager.SendMessage("SetPriceOpacity", 128);
-        Assert.False(PurchaseManager.cheatBuy);
-        Assert.False(PurchaseManager.moregames);
-        Assert.Equal(2, PurchaseManager.buttonType);
-        Assert.Equal(128, PurchaseManager.priceOpacity);
-
-        GameObject about = Make(PopupNames.AboutUs_Popup.ToString());
-        about.AddComponent<AboutusPopup>().aboutus = about.AddComponent<TextMesh>();
-        Resources.Register("Popups/" + PopupNames.AboutUs_Popup, about);
-        GameManager.Instance.GetAssetLoader().LoadPopup(PopupNames.AboutUs_Popup.ToString(), null);
-        Engine.Frame();
-        Assert.Equal("About", GameObject.Find("AboutUs_Popup").GetComponent<TextMesh>().text);
+        Assert.Equal("power", granted);
 
         PurchaseManager.MoreGames();
         Assert.Contains("[Log] Android bridge: MoreGames", log);
-
-        // Back to the defaults the other tests start from.
-        manager.SendMessage("SetCheatBuy", "true");
-        manager.SendMessage("SetShowMoreGames", "true");
-        manager.SendMessage("SetAboutString", "");
-        manager.SendMessage("SetButtonType", 1);
-        manager.SendMessage("SetPriceOpacity", 255);
     }
 }

@@ -96,18 +96,7 @@ public class StartupTests : StartupTest
     [Fact]
     public void Upgrades1OpensTheSignInWhichGrantsTodayOnce()
     {
-        StartGame();
-        NavigationBar();
-        RegisterSignUpPopup();
-        GameObject screen = Make("Upgrades1");
-        Upgrades1Controller controller = screen.AddComponent<Upgrades1Controller>();
-        controller.grid1 = Make("Grid1", screen).AddComponent<UIGrid>();
-        controller.grid2 = Make("Grid2", screen).AddComponent<UIGrid>();
-        controller.gifts = new[] { Make("Gift1", screen), Make("Gift2", screen) };
-        controller.vipreward = Make("VipReward", screen);
-        controller.coverGo = new GameObject[0];
-
-        Engine.RunFor(1.5f);
+        ToUpgrades1();
         Assert.False(GameManager.openSignUp);
         Assert.True(GameObject.Find("SignUp_Popup/Day1/todaybox").GetComponent<TweenAlpha>().enabled);
         Assert.Null(GameObject.Find("SignUp_Popup/Day1/got"));
@@ -133,15 +122,15 @@ public class StartupTests : StartupTest
     [Fact]
     public void SignInDaysOneToTenGiveTheirRewardsInOrder()
     {
-        StartGame();
-        NavigationBar();
-        RegisterSignUpPopup();
+        ToUpgrades1();
         int[] coins = { 500, 1000, 1000, 2000, 2000, 3000, 3000, 4500, 6000, 8000 };
         for (int day = 1; day <= 10; day++)
         {
-            PlayerPrefs.SetString("isSign", "false");
-            GameManager.Instance.GetAssetLoader().LoadPopup(PopupNames.SignUp_Popup.ToString(), null);
-            Engine.Frames(2);
+            if (day > 1)
+            {
+                PlayerPrefs.SetString("isSign", "false");
+                Click(AllButtons.SignUpButton_Upgrades.ToString());
+            }
             Click("Day" + (day + 1));
             Assert.Equal(day == 1 ? 0 : coins[day - 2], Status.GetTotalCoins());
             Click(day % 2 == 0 ? "Day" + day : AllButtons.Confirm_EnterButton.ToString());
@@ -153,21 +142,17 @@ public class StartupTests : StartupTest
         Assert.Equal(2, Status.savedProperties.propTimeCount);
     }
 
-    /// <summary>The menu's navigation bar (the menu scene itself is not built: its controller stays off).</summary>
-    internal static void NavigationBar()
+    /// <summary>A first start of the day on the menu scene, then Play on to Upgrades1, which opens the sign-in.</summary>
+    static void ToUpgrades1()
     {
-        MenuController menu = Make("MenuScriptsHolder").AddComponent<MenuController>();
-        menu.enabled = false;
-        GameObject bar = Make("NavigationBar");
-        foreach (string text in new[] { "CoinsText", "TruckNameText", "CurUpgradeText", "PathText" })
-        {
-            Make(text, bar).AddComponent<TextMesh>();
-        }
-        NavigationBarScript script = bar.AddComponent<NavigationBarScript>();
-        script.money = Make("Money", bar).transform;
-        script.shop = Make("Shop", bar).transform;
-        menu.navigationBar = bar;
-        GameManager.Instance.SetMenuManager(menu);
+        RegisterSignUpPopup();
+        PlayerPrefs.SetInt("firstgame", 1);
+        MenuScene.Register();
+        StartGame();
+        Assert.True(GameManager.openSignUp);
+        MenuScene.Click("PlayButton_TitleScreen");
+        Engine.RunFor(2.5f);
+        Assert.NotNull(GameObject.Find("SignUp_Popup"));
     }
 
     /// <summary>Popups/SignUp_Popup: ten slots Day1..Day10, each with its todaybox pulse and got mark.</summary>
