@@ -35,6 +35,17 @@ public class LevelPlayTests : LevelScene
     }
 
     [Fact]
+    public void RestartingAFinishedLevelPlaysItFromItsOwnPlaceAgain()
+    {
+        Play();
+        Touch(Place("Finish", "Finish", 10));
+        Assert.Equal(1, Status.GetCurretnLevelProperties().currentLevel);
+        Load(Scene, () => Click(AllButtons.RestartButton_InGameLevelCompletedPopup.ToString()));
+        Assert.Equal(0, Status.GetCurretnLevelProperties().currentLevel);
+        Assert.Equal(0, Level.GetOldLevelProperties().currentLevel);
+    }
+
+    [Fact]
     public void ThePauseMenuStandsTheGameResumesItAfterACountdownRestartsTheLevelAndLeavesForTheGarage()
     {
         Play();

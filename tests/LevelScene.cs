@@ -44,9 +44,11 @@ public abstract class LevelScene : GameTest
     /// </summary>
     protected void Play(bool animated = false, Action<LevelController> setup = null, bool countdown = true)
     {
-        // An earlier test's level ended by the engine's reset may have left its view listening.
+        // Listeners an earlier test's screens left when the engine's reset ended them.
         LevelController.onCarScriptChanged = null;
         GenericCar.onLifeChanged = null;
+        TransformController.onCarAnimationComplete = null;
+        TransformController.onCarAnimationReverseComplete = null;
         StartGame();
         Register();
         Engine.RegisterScene(Scene, () => Build(animated, setup));
