@@ -52,7 +52,7 @@ public abstract class MenuTest : GameTest
     /// Registers Popups/name holding T, an animator and the buttons, set apart in front of the
     /// popup camera.
     /// </summary>
-    protected static T Popup<T>(PopupNames name, params string[] buttons) where T : GenericPopup
+    internal static T Popup<T>(PopupNames name, params string[] buttons) where T : GenericPopup
     {
         GameObject popup = MenuScene.Animated(MenuScene.Prefab("Popups/" + name), "StartAnimation", "ReverseAnimation");
         for (int i = 0; i < buttons.Length; i++)
@@ -62,7 +62,7 @@ public abstract class MenuTest : GameTest
         return popup.AddComponent<T>();
     }
 
-    protected static TextMesh Text(Component popup, string name)
+    internal static TextMesh Text(Component popup, string name)
     {
         return MenuScene.Child(popup.gameObject, name, typeof(TextMesh)).GetComponent<TextMesh>();
     }

@@ -7,7 +7,7 @@ using Xunit;
 /// </summary>
 public class ShopTests : MenuTest
 {
-    static void GiftPrefab(int index)
+    internal static void GiftPrefab(int index)
     {
         GiftPopup gift = Popup<GiftPopup>((PopupNames)Enum.Parse(typeof(PopupNames), "Gift" + index + "_Popup"), "Confirm_EnterButton", "Confirm_CancelButton", "BuyNormal", "BuyLarge");
         gift.giftIndex = index;
