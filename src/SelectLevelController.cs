@@ -85,6 +85,10 @@ public class SelectLevelController : GenericMenuInterfaceController {
 		Singleton<MenuController>.Instance.selectLevelController = GetComponent<SelectLevelController>();
 
         selectLevelView = gameObject.AddComponent<SelectLevelView>() as SelectLevelView;
+        // The view is added at run time, so it shows the item counts on the texts the screen wires here.
+        selectLevelView.item1Num = item1Price;
+        selectLevelView.item2Num = item2Price;
+        selectLevelView.item3Num = item3Price;
 		numberOfWorlds = 3;
         numberOfPacks = 5;
 
