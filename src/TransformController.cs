@@ -71,7 +71,12 @@ public class TransformController : MonoBehaviour
             yield break;
         }
         animator.SetTrigger(trigger);
-        yield return null;
+        // The trigger's state is waited for first: the animator takes it up only at its next step.
+        do
+        {
+            yield return null;
+        }
+        while (!animator.GetCurrentAnimatorStateInfo(0).IsName(trigger));
         while (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
         {
             yield return null;
