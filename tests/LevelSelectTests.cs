@@ -1,0 +1,121 @@
+using UnityEngine;
+using Xunit;
+using static MenuScene;
+
+/// <summary>
+/// J21: level select, reached from Upgrades1's Next; the pack and level buttons take the input
+/// manager's down, touch and up events as a finger would give them.
+/// </summary>
+public class LevelSelectTests : GameTest
+{
+    static IInput Input
+    {
+        get { return GameManager.Instance.GetInputManager(); }
+    }
+
+    static LevelSelectObjects Platform
+    {
+        get { return GameObject.Find("RoundPlatform").GetComponent<LevelSelectObjects>(); }
+    }
+
+    static void OpenLevelSelect()
+    {
+        UpgradeScreensTests.OpenUpgrades1();
+        Click("NextButton_Upgrades");
+        Engine.RunFor(3f);
+    }
+
+    /// <summary>
+    /// Down on the button, the finger at x then moved by dx, up on the button.
+    /// </summary>
+    static void Touch(GameObject button, float dx = 0f, float x = 640f)
+    {
+        Input.TriggerButtonDownEvent(button);
+        Input.TriggerScreenTouchEvent(new Vector2(x, 360f));
+        Input.TriggerScreenTouchEvent(new Vector2(x + dx, 360f));
+        Input.TriggerButtonUpEvent(button);
+        Engine.RunFor(1.5f);
+    }
+
+    static void OpenPack1()
+    {
+        Touch(GameObject.Find("Pack_1"));
+        Click("CloseButton_StoryPopup");
+        Engine.RunFor(0.5f);
+    }
+
+    static string Path
+    {
+        get { return GameObject.Find("TruckNameText").GetComponent<TextMesh>().text; }
+    }
+
+    static string Text(string id)
+    {
+        return GameManager.Instance.GetTextmanager().GetText(id);
+    }
+
+    [Fact]
+    public void LockedLevelsCannotBePickedAndDoneOnesAreMarked()
+    {
+        UpgradeScreensTests.OpenUpgrades1();
+        Status.GetLevel(0, 0, 0).levelDone = true;
+        Status.GetLevel(0, 0, 1).levelLocked = false;
+        Click("NextButton_Upgrades");
+        Engine.RunFor(3f);
+        Assert.False(Platform.levelSelectPacks[1].collider.enabled);
+        Assert.Equal(0.5f, Platform.levelSelectPacks[1].packText.renderer.material.color.a);
+        OpenPack1();
+
+        LevelSelectWorld world = Platform.levelSelectWorld[0];
+        Assert.True(world.done[0].activeSelf);
+        Assert.True(world.levels[0].collider.enabled);
+        Assert.True(world.selected[1].activeSelf);
+        Assert.False(world.levels[2].activeSelf);
+        world = Platform.levelSelectWorld[1];
+        Assert.True(world.locked[0].activeSelf);
+        Assert.False(world.levels[0].collider.enabled);
+        Assert.Equal(0.5f, world.titleText.renderer.material.color.a);
+    }
+
+    [Fact]
+    public void ASwipeTurnsThePlatformWhereATapWouldOpen()
+    {
+        OpenLevelSelect();
+        GameObject pack = GameObject.Find("Pack_1");
+
+        Touch(pack, -50f);
+        Assert.Equal(Text("pack2Name_id"), Path);
+        Assert.True(Platform.levelSelectPacks[1].packText.activeSelf);
+        Assert.False(Platform.levelSelectPacks[0].packText.activeSelf);
+        Input.TriggerButtonDownEvent(GameObject.Find("NextWorldButton_LevelSelect"));
+        Engine.RunFor(1f);
+        Assert.Equal(Text("pack3Name_id"), Path);
+        Touch(pack, 50f);
+        Touch(pack, 50f);
+        Assert.Equal(Text("pack1Name_id"), Path);
+        Assert.Null(GameObject.Find("StoryTelling_Popup"));
+
+        OpenPack1();
+        Assert.Equal(Text("pack1Name_id") + " / 章节 1", Path);
+        Touch(GameObject.Find("World_1"), -50f);
+        Assert.Equal(Text("pack1Name_id") + " / 章节 2", Path);
+    }
+
+    [Fact]
+    public void ItemsAreBoughtWithCoinsOrRefused()
+    {
+        OpenLevelSelect();
+        Status.savedProperties.coinsGlobal = 7;
+
+        Input.TriggerButtonDownEvent(GameObject.Find("Item1"));
+        Assert.Equal(2, Status.GetTotalCoins());
+        Assert.Equal("已拥有:5", GameObject.Find("Item1Count").GetComponent<TextMesh>().text);
+        Assert.Equal(5, new SaveManager().Load().propPowerCount);
+
+        Input.TriggerButtonDownEvent(GameObject.Find("Item2"));
+        Engine.RunFor(0.5f);
+        Assert.NotNull(GameObject.Find("CoinNotEnough_Popup"));
+        Assert.Equal(0, Status.savedProperties.propMaintainCount);
+        Assert.Equal(2, Status.GetTotalCoins());
+    }
+}
