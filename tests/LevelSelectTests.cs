@@ -55,6 +55,33 @@ public class LevelSelectTests : GameTest
     }
 
     [Fact]
+    public void TheChosenLevelStartsAfterTheStoryShownTheFirstTime()
+    {
+        OpenLevelSelect();
+        Assert.Equal(Text("pack1Name_id"), Path);
+
+        Touch(GameObject.Find("Pack_1"));
+        Assert.NotNull(GameObject.Find("StoryTelling_Popup"));
+        Click("CloseButton_StoryPopup");
+        Engine.RunFor(0.5f);
+        Assert.Null(GameObject.Find("StoryTelling_Popup"));
+
+        Touch(Platform.levelSelectWorld[0].levels[0]);
+        // The platform's level card animation shows the card.
+        UpgradeScene.levelPopup.SetActive(true);
+        Engine.RunFor(1f);
+        Assert.Equal("1", GameObject.Find("PackNameText").GetComponent<TextMesh>().text);
+        Assert.Equal("30:00", GameObject.Find("LevelTimeText").GetComponent<TextMesh>().text);
+        Assert.True(GameObject.Find("StartGame_Button").activeSelf);
+
+        Touch(GameObject.Find("StartGame_Button"));
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Pack0_World0_Level0", 10f));
+        Assert.Equal("Pack0_World0_Level0", GameStatus.currentLevel);
+        Assert.False(Status.showPack);
+        Assert.False(new SaveManager().Load().showStory[0]);
+    }
+
+    [Fact]
     public void LockedLevelsCannotBePickedAndDoneOnesAreMarked()
     {
         UpgradeScreensTests.OpenUpgrades1();
