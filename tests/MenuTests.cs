@@ -80,7 +80,7 @@ public abstract class MenuTest : GameTest
     /// <summary>
     /// A mouse click on the button through the popup camera, as the gift popups read it.
     /// </summary>
-    protected static void Tap(string button)
+    internal static void Tap(string button)
     {
         Input.mousePosition = CameraManagerGlobal.popupCamera.WorldToScreenPoint(GameObject.Find(button).transform.position);
         Input.SetButton("Fire1", true);
