@@ -56,3 +56,4 @@ public delegate void ScreenTouchEnded( Vector2 position );
 public delegate void ScreenTouchMoved ( Vector2 position, GameObject button );
 
 public delegate void VideoComplete();
+public delegate void WheelUpdate();

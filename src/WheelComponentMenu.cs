@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public delegate void WheelUpdate();
-
 /// <summary>
 /// Sits on each wheel of the menu truck; when TriggerUpdateWheelEvent fires, the menu truck's
 /// TruckUpgradeCheck shows on this wheel the parts of the current upgrade.
