@@ -28,10 +28,5 @@ namespace UnityEngine
         {
             return rayOrigin + rayDirection * distance;
         }
-
-        public override string ToString()
-        {
-            return string.Format("Origin: {0}, Dir: {1}", rayOrigin, rayDirection);
-        }
     }
 }
