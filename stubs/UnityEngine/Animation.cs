@@ -44,21 +44,6 @@ namespace UnityEngine
             return state;
         }
 
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (AnimationState s in states)
-                {
-                    if (s.enabled)
-                    {
-                        return true;
-                    }
-                }
-                return false;
-            }
-        }
-
         public bool Play()
         {
             return clip != null && Play(clip.name);
@@ -81,15 +66,6 @@ namespace UnityEngine
             }
             target.enabled = true;
             return true;
-        }
-
-        public void Stop()
-        {
-            foreach (AnimationState s in states)
-            {
-                s.enabled = false;
-                s.time = 0f;
-            }
         }
 
         internal override void EngineStep(float deltaTime, float unscaledDeltaTime)
@@ -133,17 +109,10 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public float time { get; set; }
         public bool enabled { get; set; }
-        public float weight { get; set; } = 1f;
 
         public float length
         {
             get { return clip.length; }
-        }
-
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
         }
     }
 

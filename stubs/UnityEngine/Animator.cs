@@ -42,39 +42,6 @@ namespace UnityEngine
             triggers.Remove(name);
         }
 
-        public void SetBool(string name, bool value)
-        {
-            parameters[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            object v;
-            return parameters.TryGetValue(name, out v) && v is bool && (bool)v;
-        }
-
-        public void SetInteger(string name, int value)
-        {
-            parameters[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            object v;
-            return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0;
-        }
-
-        public void SetFloat(string name, float value)
-        {
-            parameters[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f;
-        }
-
         public void Play(string stateName)
         {
             state = stateName;
@@ -85,19 +52,6 @@ namespace UnityEngine
         {
             float length = controller == null ? 1f : controller.GetState(state).length;
             return new AnimatorStateInfo(state, stateTime, length);
-        }
-
-        public static int StringToHash(string name)
-        {
-            unchecked
-            {
-                int hash = (int)2166136261;
-                foreach (char c in name)
-                {
-                    hash = (hash ^ c) * 16777619;
-                }
-                return hash;
-            }
         }
 
         // Enabling (or activating) starts the controller over, with its parameters cleared, as Unity 4 does.
@@ -162,16 +116,6 @@ namespace UnityEngine
         public float normalizedTime
         {
             get { return stateLength > 0f ? stateTime / stateLength : 0f; }
-        }
-
-        public float length
-        {
-            get { return stateLength; }
-        }
-
-        public int nameHash
-        {
-            get { return Animator.StringToHash("Base Layer." + stateName); }
         }
     }
 }

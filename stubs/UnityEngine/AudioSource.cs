@@ -44,24 +44,6 @@ namespace UnityEngine
             time = 0f;
         }
 
-        public void Pause()
-        {
-            playing = false;
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-            PlayOneShot(clip, 1f);
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            if (clip != null)
-            {
-                oneShotLeft = Math.Max(oneShotLeft, clip.length);
-            }
-        }
-
         internal override void EngineEnable()
         {
             if (playOnAwake)

@@ -12,22 +12,6 @@ namespace UnityEngine
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
 
-        public static Camera main
-        {
-            get
-            {
-                foreach (Component c in Engine.LiveComponents(typeof(Camera)))
-                {
-                    Camera camera = (Camera)c;
-                    if (camera.enabled && camera.tag == "MainCamera")
-                    {
-                        return camera;
-                    }
-                }
-                return null;
-            }
-        }
-
         public float aspect
         {
             get { return (float)Screen.width / Screen.height; }

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Component (Unity 4 API): a part of a GameObject; lookups forward to the object.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -41,24 +39,9 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return owner.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>() where T : Component
-        {
-            return owner.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>() where T : Component
         {
             return owner.GetComponentInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
-        {
-            return owner.GetComponentsInChildren<T>(includeInactive);
         }
 
         public Renderer renderer
@@ -84,11 +67,6 @@ namespace UnityEngine
         public Rigidbody rigidbody
         {
             get { return owner.rigidbody; }
-        }
-
-        public AudioSource audio
-        {
-            get { return owner.audio; }
         }
 
         // Engine components hook these: becoming live / stopping being live, one frame step, copying state.

@@ -49,11 +49,6 @@ namespace UnityEngine
             get { return transformComponent; }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public bool activeSelf
         {
             get { return activeSelfFlag; }
@@ -236,11 +231,6 @@ namespace UnityEngine
         public Rigidbody rigidbody
         {
             get { return GetComponent<Rigidbody>(); }
-        }
-
-        public AudioSource audio
-        {
-            get { return GetComponent<AudioSource>(); }
         }
 
         public static GameObject Find(string name)

@@ -20,11 +20,6 @@ namespace UnityEngine
             textures = new Dictionary<string, Texture>(source.textures);
         }
 
-        public Material(Shader shader)
-        {
-            this.shader = shader;
-        }
-
         public Material(string contents)
         {
             shader = new Shader();
@@ -66,11 +61,6 @@ namespace UnityEngine
         public void SetTexture(string propertyName, Texture texture)
         {
             textures[propertyName] = texture;
-        }
-
-        public bool HasProperty(string propertyName)
-        {
-            return propertyName == "_Color" || propertyName == "_MainTex" || colors.ContainsKey(propertyName) || textures.ContainsKey(propertyName);
         }
 
         internal override Object CloneAsset()

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Rigidbody (Unity 4 API): settings; forces and velocities move the object plainly (no gravity, no collisions);
+// Stand-in for UnityEngine.Rigidbody (Unity 4 API): settings; velocities move the object plainly (no gravity, no collisions);
 // OnTriggerEnter when its colliders come to overlap a trigger.
 using System.Collections.Generic;
 namespace UnityEngine
@@ -17,21 +17,6 @@ namespace UnityEngine
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
         public Vector3 centerOfMass { get; set; } = Vector3.zero;
-
-        public void AddForce(Vector3 force)
-        {
-            this.force += force;
-        }
-
-        public void AddRelativeForce(Vector3 force)
-        {
-            this.force += transform.TransformDirection(force);
-        }
-
-        public void AddTorque(Vector3 torque)
-        {
-            this.torque += torque;
-        }
 
         internal override void EngineStep(float deltaTime, float unscaledDeltaTime)
         {
