@@ -13,11 +13,6 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static string persistentDataPath { get; set; } = DefaultDataPath;
 
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
         public static string loadedLevelName { get; internal set; } = "";
 
         public static int loadedLevel { get; internal set; }
@@ -25,16 +20,6 @@ namespace UnityEngine
         public static void LoadLevel(string name)
         {
             Engine.RequestLevel(name);
-        }
-
-        public static void LoadLevel(int index)
-        {
-            Engine.RequestLevel(Engine.SceneName(index));
-        }
-
-        public static void Quit()
-        {
-            Debug.Log("Application.Quit");
         }
 
         internal static void Reset()

@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public sealed class Cursor
     {
-        public static bool visible { get; set; } = true;
-
         // Stand-in host API: the texture last given to SetCursor (null = system cursor).
         public static Texture2D currentTexture { get; private set; }
 

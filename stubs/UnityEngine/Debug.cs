@@ -13,19 +13,9 @@ namespace UnityEngine
             Write("[Log] ", message);
         }
 
-        public static void LogWarning(object message)
-        {
-            Write("[Warning] ", message);
-        }
-
         public static void LogError(object message)
         {
             Write("[Error] ", message);
-        }
-
-        public static void LogException(Exception exception)
-        {
-            Write("[Error] ", exception);
         }
 
         private static void Write(string prefix, object message)

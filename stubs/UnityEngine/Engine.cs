@@ -630,11 +630,6 @@ namespace UnityEngine
             pendingLevel = name;
         }
 
-        internal static string SceneName(int index)
-        {
-            return index >= 0 && index < scenes.Count ? scenes[index].Key : "";
-        }
-
         private static int SceneIndex(string name)
         {
             return scenes.FindIndex(s => s.Key == name);
@@ -805,22 +800,6 @@ namespace UnityEngine
             entry.due = Time.timeExact + time;
             entry.repeatRate = repeatRate;
             invokes.Add(entry);
-        }
-
-        internal static void CancelInvokes(MonoBehaviour target, string methodName)
-        {
-            foreach (InvokeEntry e in invokes)
-            {
-                if (ReferenceEquals(e.target, target) && (methodName == null || e.methodName == methodName))
-                {
-                    e.cancelled = true;
-                }
-            }
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string methodName)
-        {
-            return invokes.Exists(e => !e.cancelled && ReferenceEquals(e.target, target) && (methodName == null || e.methodName == methodName));
         }
 
         private static void RunInvokes()

@@ -81,34 +81,9 @@ namespace UnityEngine
             return !keys.Contains(key) && previousKeys.Contains(key);
         }
 
-        public static bool GetMouseButton(int button)
-        {
-            return GetKey(KeyCode.Mouse0 + button);
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return GetKeyDown(KeyCode.Mouse0 + button);
-        }
-
-        public static bool GetMouseButtonUp(int button)
-        {
-            return GetKeyUp(KeyCode.Mouse0 + button);
-        }
-
-        public static bool anyKey
-        {
-            get { return keys.Count > 0 || buttons.Count > 0; }
-        }
-
         public static int touchCount
         {
             get { return currentTouches.Length; }
-        }
-
-        public static Touch[] touches
-        {
-            get { return (Touch[])currentTouches.Clone(); }
         }
 
         public static Touch GetTouch(int index)

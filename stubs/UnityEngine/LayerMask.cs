@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.LayerMask (Unity 4 API): a layer bit mask and the project's layer names.
+// Stand-in for UnityEngine.LayerMask (Unity 4 API): the project's layer names.
 namespace UnityEngine
 {
     public struct LayerMask
@@ -15,26 +15,6 @@ namespace UnityEngine
             LayerNames[8] = "Buttons";
         }
 
-        private int mask;
-
-        public int value
-        {
-            get { return mask; }
-            set { mask = value; }
-        }
-
-        public static implicit operator int(LayerMask layerMask)
-        {
-            return layerMask.mask;
-        }
-
-        public static implicit operator LayerMask(int intVal)
-        {
-            LayerMask layerMask = new LayerMask();
-            layerMask.mask = intVal;
-            return layerMask;
-        }
-
         public static int NameToLayer(string layerName)
         {
             for (int i = 0; i < LayerNames.Length; i++)
@@ -45,11 +25,6 @@ namespace UnityEngine
                 }
             }
             return -1;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < LayerNames.Length && LayerNames[layer] != null ? LayerNames[layer] : "";
         }
     }
 }

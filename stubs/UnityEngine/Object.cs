@@ -33,11 +33,6 @@ namespace UnityEngine
             objectName = value;
         }
 
-        public int GetInstanceID()
-        {
-            return instanceId;
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().FullName + ")";
@@ -88,14 +83,6 @@ namespace UnityEngine
             if (!IsNull(obj))
             {
                 Engine.ScheduleDestroy(obj, t);
-            }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj))
-            {
-                Engine.DestroyNow(obj);
             }
         }
 
