@@ -9,7 +9,6 @@ namespace UnityEngine
         private string state = "";
         private float stateTime;
         private readonly HashSet<string> triggers = new HashSet<string>();
-        private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public float speed { get; set; } = 1f;
 
@@ -54,11 +53,10 @@ namespace UnityEngine
             return new AnimatorStateInfo(state, stateTime, length);
         }
 
-        // Enabling (or activating) starts the controller over, with its parameters cleared, as Unity 4 does.
+        // Enabling (or activating) starts the controller over, with its triggers cleared, as Unity 4 does.
         internal override void EngineEnable()
         {
             triggers.Clear();
-            parameters.Clear();
             Rewind();
         }
 

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         private float sourceVolume = 1f;
         private bool playing;
-        private float oneShotLeft;
 
         public AudioClip clip { get; set; }
         public float pitch { get; set; } = 1f;
@@ -24,7 +23,7 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return playing || oneShotLeft > 0f; }
+            get { return playing; }
         }
 
         public void Play()
@@ -40,7 +39,6 @@ namespace UnityEngine
         public void Stop()
         {
             playing = false;
-            oneShotLeft = 0f;
             time = 0f;
         }
 
@@ -61,7 +59,6 @@ namespace UnityEngine
         internal override void EngineStep(float deltaTime, float unscaledDeltaTime)
         {
             float step = unscaledDeltaTime * Math.Abs(pitch);
-            oneShotLeft -= step;
             if (!playing)
             {
                 return;

@@ -29,7 +29,6 @@ namespace UnityEngine
             internal MonoBehaviour target;
             internal string methodName;
             internal double due;
-            internal float repeatRate;
             internal bool cancelled;
         }
 
@@ -792,13 +791,12 @@ namespace UnityEngine
 
         // ---- Invoke ----
 
-        internal static void AddInvoke(MonoBehaviour target, string methodName, float time, float repeatRate)
+        internal static void AddInvoke(MonoBehaviour target, string methodName, float time)
         {
             InvokeEntry entry = new InvokeEntry();
             entry.target = target;
             entry.methodName = methodName;
             entry.due = Time.timeExact + time;
-            entry.repeatRate = repeatRate;
             invokes.Add(entry);
         }
 
@@ -823,14 +821,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (e.repeatRate > 0f)
-                {
-                    e.due += e.repeatRate;
-                }
-                else
-                {
-                    e.cancelled = true;
-                }
+                e.cancelled = true;
                 MethodInfo m = FindMethod(e.target.GetType(), e.methodName, 0);
                 if (m == null)
                 {

@@ -88,12 +88,9 @@ namespace UnityEngine
         {
             foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type type in new[] { required.m_Type0, required.m_Type1, required.m_Type2 })
+                if (GetComponent(required.m_Type0) == null)
                 {
-                    if (type != null && GetComponent(type) == null)
-                    {
-                        AddComponent(type);
-                    }
+                    AddComponent(required.m_Type0);
                 }
             }
             Component c = AttachNew(componentType);

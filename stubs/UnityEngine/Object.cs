@@ -6,16 +6,8 @@ namespace UnityEngine
 {
     public class Object
     {
-        private static int nextInstanceId;
-
-        private int instanceId;
         private string objectName;
         internal bool destroyed;
-
-        public Object()
-        {
-            instanceId = ++nextInstanceId;
-        }
 
         public string name
         {
@@ -42,7 +34,6 @@ namespace UnityEngine
         internal virtual Object CloneAsset()
         {
             Object copy = (Object)MemberwiseClone();
-            copy.instanceId = ++nextInstanceId;
             copy.destroyed = false;
             return copy;
         }

@@ -22,7 +22,7 @@ namespace UnityEngine
                     && collider.Intersect(ray, out d) && d <= distance && (!found || d < hitInfo.distance))
                 {
                     found = true;
-                    hitInfo = new RaycastHit(collider, ray.GetPoint(d), d);
+                    hitInfo = new RaycastHit(collider, d);
                 }
             }
             return found;
@@ -32,13 +32,11 @@ namespace UnityEngine
     public struct RaycastHit
     {
         private Collider hitCollider;
-        private Vector3 hitPoint;
         private float hitDistance;
 
-        internal RaycastHit(Collider collider, Vector3 point, float distance)
+        internal RaycastHit(Collider collider, float distance)
         {
             hitCollider = collider;
-            hitPoint = point;
             hitDistance = distance;
         }
 

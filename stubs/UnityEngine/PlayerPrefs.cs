@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.PlayerPrefs (Unity 4 API): int/float/string values kept in memory and in prefs.json on disk.
+// Stand-in for UnityEngine.PlayerPrefs (Unity 4 API): int/string values kept in memory and in prefs.json on disk.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -63,7 +63,7 @@ namespace UnityEngine
             Save();
         }
 
-        // Writes prefs.json as { "key": { "int": 1 } | { "float": 0.5 } | { "string": "s" }, ... }.
+        // Writes prefs.json as { "key": { "int": 1 } | { "string": "s" }, ... }.
         public static void Save()
         {
             string folder = Folder;
@@ -79,10 +79,6 @@ namespace UnityEngine
                         if (pair.Value is int)
                         {
                             writer.WriteNumber("int", (int)pair.Value);
-                        }
-                        else if (pair.Value is float)
-                        {
-                            writer.WriteNumber("float", (float)pair.Value);
                         }
                         else
                         {
@@ -137,10 +133,6 @@ namespace UnityEngine
                     if (entry.Value.TryGetProperty("int", out v))
                     {
                         result[entry.Name] = v.GetInt32();
-                    }
-                    else if (entry.Value.TryGetProperty("float", out v))
-                    {
-                        result[entry.Name] = v.GetSingle();
                     }
                     else if (entry.Value.TryGetProperty("string", out v))
                     {

@@ -23,10 +23,5 @@ namespace UnityEngine
             get { return rayDirection; }
             set { rayDirection = value.normalized; }
         }
-
-        public Vector3 GetPoint(float distance)
-        {
-            return rayOrigin + rayDirection * distance;
-        }
     }
 }

@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public sealed class Rigidbody : Component
     {
-        private Vector3 force = Vector3.zero;
-        private Vector3 torque = Vector3.zero;
         private List<Collider> touching = new List<Collider>();
 
         public Vector3 velocity { get; set; } = Vector3.zero;
@@ -22,15 +20,11 @@ namespace UnityEngine
         {
             if (isKinematic)
             {
-                force = Vector3.zero;
-                torque = Vector3.zero;
                 Touch();
                 return;
             }
-            velocity = (velocity + force * (deltaTime / mass)) * (1f / (1f + drag * deltaTime));
-            angularVelocity = (angularVelocity + torque * (deltaTime / mass)) * (1f / (1f + angularDrag * deltaTime));
-            force = Vector3.zero;
-            torque = Vector3.zero;
+            velocity = velocity * (1f / (1f + drag * deltaTime));
+            angularVelocity = angularVelocity * (1f / (1f + angularDrag * deltaTime));
             if (velocity != Vector3.zero)
             {
                 transform.position += velocity * deltaTime;
