@@ -12,7 +12,7 @@ public class TweenManager : ITweenAnimation
         Hashtable args = iTween.Hash("x", customX, "y", customY, "z", customZ, "time", customTime,
             "easetype", easeType, "islocal", isLocal, "oncomplete", OnCompleteMethod,
             "oncompletetarget", onCompleteTarget != null ? onCompleteTarget : objToTween,
-            "delay", customTweenDelay, "name", customTweenName);
+            "delay", customTweenDelay);
         switch (tweenType)
         {
             case MoveTween.MoveTo:
@@ -44,7 +44,7 @@ public class TweenManager : ITweenAnimation
     {
         Hashtable args = iTween.Hash("alpha", customAlpha, "time", customTime, "easetype", easeType,
             "oncomplete", OnCompleteMethod, "oncompletetarget", onCompleteTarget != null ? onCompleteTarget : objToTween,
-            "delay", customTweenDelay, "name", customTweenName);
+            "delay", customTweenDelay);
         if (tweenType == FadeTween.FadeTo)
         {
             iTween.FadeTo(objToTween, args);
@@ -58,7 +58,7 @@ public class TweenManager : ITweenAnimation
     public void MakeTween(Color customColor, ColorTween tweenType, GameObject objToTween = null, float customTime = 1, string easeType = "linear", string OnCompleteMethod = "OnCompleteColorTween", string name = "")
     {
         Hashtable args = iTween.Hash("color", customColor, "time", customTime, "easetype", easeType,
-            "oncomplete", OnCompleteMethod, "name", name);
+            "oncomplete", OnCompleteMethod);
         if (tweenType == ColorTween.ColorTo)
         {
             iTween.ColorTo(objToTween, args);

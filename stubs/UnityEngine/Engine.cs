@@ -14,9 +14,7 @@ namespace UnityEngine
             Awake,
             OnEnable,
             Start,
-            FixedUpdate,
             Update,
-            LateUpdate,
             OnGUI,
             OnDrawGizmos,
             OnDisable,
@@ -123,7 +121,6 @@ namespace UnityEngine
                     }
                 }
             }
-            Dispatch(behaviours, Message.FixedUpdate);
             Dispatch(behaviours, Message.Update);
             RunCoroutines(false);
             RunInvokes();
@@ -134,7 +131,6 @@ namespace UnityEngine
                     c.EngineStep(Time.deltaTime, Time.unscaledDeltaTime);
                 }
             }
-            Dispatch(behaviours, Message.LateUpdate);
             Dispatch(behaviours, Message.OnGUI);
             Dispatch(behaviours, Message.OnDrawGizmos);
             RunCoroutines(true);
