@@ -180,8 +180,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController {
 	/// one second later.
 	/// </summary>
 	public void BuyCom(){
-		// upgradePrice here is whatever the last price lookup left, so the coin guard uses that
-		// value, not the price recomputed below.
+		upgradePrice = gameStatus.getUpgradePrice(MenuCarTransformManager.currentTransform, currentUpgrade, currentColor);
 		if(gameStatus.savedProperties.coinsGlobal < upgradePrice)
 			return;
 		
@@ -193,7 +192,6 @@ public class Upgrades2Controller : GenericMenuInterfaceController {
 		
 		Invoke("BuyDone",1.0f);
 
-		upgradePrice = gameStatus.getUpgradePrice(MenuCarTransformManager.currentTransform, currentUpgrade, currentColor);
 		// A price of -1 is treated as free, so BuyWithCoins is never given a negative amount.
 		if(upgradePrice==-1){
 			upgradePrice=0;
@@ -363,8 +361,6 @@ public class Upgrades2Controller : GenericMenuInterfaceController {
 		oldSkin = Singleton<GameManager>.Instance.GetGameStatus().GetCarUpgrade(MenuCarTransformManager.currentTransform).currentSkin;
 		
 		if(buyConfirmation){
-			// This local shadows the upgradePrice field, so the next BuyCom guard still sees the
-			// price that was just paid.
 			int upgradePrice = gameStatus.getUpgradePrice(MenuCarTransformManager.currentTransform, currentUpgrade, currentColor);
 	
 			if(currentUpgrade==2 && currentColor==9){
@@ -406,6 +402,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController {
 		if(idSkins[currentSkin]==0){
 			oldSkin = currentSkin;
 			Singleton<GameManager>.Instance.GetGameStatus().SetCurrentSkin(currentSkin);
+			Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript>().UpdateCurSkin(currentSkin, true);
 			if(buyConfirmation != null){
 				CancelUpgrade();
 			}
@@ -465,6 +462,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController {
 		Singleton<MenuController>.Instance.upgradesMenu.GetComponent<Animator>().SetTrigger("StartAnimation");			
 
 		Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.Skins_SkinConfirmation);
+		Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript>().UpdateCurSkin(currentSkin, true);
 		Destroy(buyConfirmation);
 		
 	}

@@ -69,6 +69,7 @@ public static class UpgradeScene
         skinsManager.text2 = Texts(skins, "Text2");
         skinsManager.skinBg1 = Child(skins, "SkinBg1");
         skinsManager.skinBg2 = Child(skins, "SkinBg2");
+        Button(skins, "NextSkin_Button");
 
         GameObject select = Screen(MenuInterfaces.LevelSelect);
         SelectLevelController selectController = select.AddComponent<SelectLevelController>();

@@ -120,11 +120,11 @@ public class UpgradeScreensTests : GameTest
     public void Screen2BuysTheNextUpgradeWithCoins()
     {
         OpenUpgrades1();
-        ToUpgrades2(100);
+        ToUpgrades2(40);
 
         Click("UpgradeButton_0");
-        Assert.Equal(75, Status.GetTotalCoins());
-        Assert.Equal("75", Text("CoinsText"));
+        Assert.Equal(15, Status.GetTotalCoins());
+        Assert.Equal("15", Text("CoinsText"));
         Engine.RunFor(1.5f);
 
         AssertUpgrade(1, 0);
@@ -133,6 +133,12 @@ public class UpgradeScreensTests : GameTest
         Assert.Equal("Truck_Wheels_U1_0", GameObject.Find("Wheel/Wheels_U1").renderer.sharedMaterial.name);
         Assert.Null(GameObject.Find("Wheel/Wheels_U0"));
         Assert.True(GameObject.Find("QuickButton_Upgrades2").activeSelf);
+
+        // The next level's own price (11), not the last one paid (25), is weighed against the coins.
+        Click("UpgradeButton_1");
+        Assert.Equal(4, Status.GetTotalCoins());
+        Engine.RunFor(1.5f);
+        AssertUpgrade(1, 1);
     }
 
     [Fact]
@@ -198,6 +204,12 @@ public class UpgradeScreensTests : GameTest
         Assert.Equal("Truck_Normal_Skin01", Skin);
         Assert.Equal(1, Status.GetCurrentSkin());
 
+        Status.savedProperties.carSkins[10] = 0;
+        Click("NextSkin_Button");
+        Click("SkinButton_10");
+        Assert.Equal("增加20%移动速度", Text("CurUpgradeText"));
+        Click("NextSkin_Button");
+        Click("NextSkin_Button");
         Click("SkinButton_2");
         Engine.RunFor(1.5f);
         Click("BuyButton_BG");
@@ -205,6 +217,7 @@ public class UpgradeScreensTests : GameTest
         Assert.Equal(2, Status.GetCurrentSkin());
         Assert.Equal(0, Status.GetSkinPrice(2));
         Engine.RunFor(1.6f);
+        Assert.Equal("", Text("CurUpgradeText"));
         Assert.Null(GameObject.Find("Upgrades2_Preview(Clone)"));
         Assert.Equal("Truck_Normal_Skin02", Skin);
     }
