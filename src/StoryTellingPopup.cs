@@ -19,6 +19,7 @@ public class StoryTellingPopup : GenericPopup
 	{
 		base.Start();
 
+		soundVolume = Singleton<GameManager>.Instance.GetSoundManager().GetFxVolume ();
         StartCoroutine(InitalizeText());
         
 
@@ -105,9 +106,8 @@ public class StoryTellingPopup : GenericPopup
 			storyText.gameObject.GetComponent<RetroPrinterScriptBasic>().StartWriteText(textList);
 		}
 
-		// Music is lowered to a third of the effects volume while the story shows. The stored
-		// value is put back as the music volume in ClosePopup.
-		soundVolume = Singleton<GameManager>.Instance.GetSoundManager().GetFxVolume ();
+		// Music is lowered to a third of the effects volume while the story shows. The value
+		// stored at Start is put back as the music volume in ClosePopup.
 		Singleton<GameManager>.Instance.GetSoundManager().SetMusicVolume(soundVolume / 3);
 	}
 
@@ -132,10 +132,6 @@ public class StoryTellingPopup : GenericPopup
         }
     }
 
-	/// <summary>
-	/// If ClosePopup runs before InitalizeText reaches the volume step, soundVolume is still 0 and
-	/// music is set to 0.
-	/// </summary>
 	public override void ClosePopup (Action onPopupClose = null)
 	{
 		Singleton<GameManager>.Instance.GetSoundManager().SetMusicVolume(soundVolume);

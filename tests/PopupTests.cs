@@ -200,6 +200,18 @@ public class PopupTests : MenuTest
     }
 
     [Fact]
+    public void TheStoryClosedBeforeItsTextGivesTheMusicItsVolumeBack()
+    {
+        MenuScene.Child(Popup<StoryTellingPopup>(PopupNames.StoryTelling_Popup, "CloseButton_StoryPopup").gameObject, "StoryPopupText", typeof(TextMesh), typeof(RetroPrinterScriptBasic));
+        StartMenu();
+        Open(PopupNames.StoryTelling_Popup, GameObject.Find("TitleScreen"));
+        Close("CloseButton_StoryPopup");
+        ISound sound = GameManager.Instance.GetSoundManager();
+        Assert.Equal(sound.GetFxVolume(), sound.GetMusicVolume());
+        Assert.NotEqual(0, sound.GetMusicVolume());
+    }
+
+    [Fact]
     public void TheLevelStoryPopupTypesItsText()
     {
         MenuScene.Child(Popup<StoryTellingPopupLevel>(PopupNames.StoryTelling_PopupLevel, "CloseButton_StoryPopup").gameObject, "PopupText", typeof(TextMesh), typeof(RetroPrinterScriptBasic));
