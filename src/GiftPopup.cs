@@ -230,9 +230,6 @@ public class GiftPopup : GenericPopup {
                         GameManager.Instance.GetGameStatus().savedProperties.propTimeCount += 1;
                         GameManager.Instance.GetGameStatus().savedProperties.buyGift2 = true;
                         GameManager.Instance.GetGameStatus().SaveGameStatus();
-                        // This refresh runs for every giftPos and needs an Upgrades1 object in the
-                        // scene, otherwise it throws.
-                        GameObject.Find("Upgrades1").GetComponent<Upgrades1Controller>().RefreshGiftButtons();
 
                         switch (PurchaseManager.giftPos)
                         {

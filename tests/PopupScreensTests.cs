@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// J16 and J17 on the upgrades and level select screens: the quick and unlock popups cancelled or
-/// paid (the Android side's OnPurchased), and a gift on level select (giftPos 2).
+/// paid (the Android side's OnPurchased), and gifts on level select (giftPos 2).
 /// </summary>
 public class PopupScreensTests : MenuTest
 {
@@ -54,6 +54,7 @@ public class PopupScreensTests : MenuTest
         UpgradeScreensTests.OpenUpgrades1();
         Typed(Popup<UnLockPackagePopup>(PopupNames.UnLockPackage_Popup, "UnLock_CancelButton").gameObject, "title", "desc1Info", "desc2Info", "cancelText");
         ShopTests.GiftPrefab(1);
+        ShopTests.GiftPrefab(5);
         MenuScene.Click("NextButton_Upgrades");
         Engine.RunFor(3f);
         GameObject select = GameObject.Find("LevelSelect");
@@ -72,5 +73,11 @@ public class PopupScreensTests : MenuTest
         MenuScene.Pay();
         Assert.Equal("已拥有:5", GameObject.Find("Item1Count").GetComponent<TextMesh>().text);
         Assert.Equal("500", GameObject.Find("CoinsText").GetComponent<TextMesh>().text);
+
+        select.SendMessage("OpenGift", "5");
+        Engine.Frames(3);
+        Tap("Confirm_EnterButton");
+        MenuScene.Pay();
+        Assert.Equal("已拥有:6", GameObject.Find("Item1Count").GetComponent<TextMesh>().text);
     }
 }
