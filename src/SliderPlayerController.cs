@@ -112,6 +112,7 @@ public class SliderPlayerController : MonoBehaviour
 			if(button == slideButton)
 			{
 				slidePressed = true;
+				sliderIsReleased = false;
 			}
 		}else{
 			if(button == rightButton)

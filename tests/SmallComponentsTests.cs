@@ -78,6 +78,26 @@ public class SmallComponentsTests : StartupTest
     }
 
     [Fact]
+    public void AHorizontalPlayerSliderLetsGoOfItsKnob()
+    {
+        StartGame();
+        SliderPlayerController slider = Make("TiltSlider").AddComponent<SliderPlayerController>();
+        slider.slideButton = Button("Knob", new Vector3(0f, 0f, 5f), slider.gameObject);
+        int releases = 0;
+        slider.onSliderWasReleased += () => releases++;
+        Engine.Frame();
+
+        for (int i = 1; i <= 2; i++)
+        {
+            Mouse(slider.slideButton.transform.position, true);
+            Mouse(new Vector3(0.8f, 0f, 5f), true);
+            Mouse(new Vector3(0.8f, 0f, 5f), false);
+            Assert.Equal(i, releases);
+            Assert.Equal(0f, slider.slideButton.transform.position.x, 3);
+        }
+    }
+
+    [Fact]
     public void PagesMoveWhileTheScreenIsTouched()
     {
         StartGame();
