@@ -48,6 +48,7 @@ public class TitleScreenView : GenericMenuInterfaceView
             if (PlayerPrefs.GetInt("firstgame") == 0 && !isShowReward)
             {
                 isShowReward = true;
+                DisableGenericInterfaceView(true);
                 Singleton<GameManager>.Instance.GetAssetLoader().LoadPopup(PopupNames.FirstGame_Popup.ToString(), this.gameObject);
                 PlayerPrefs.SetInt("firstgame", 1);
             }

@@ -142,6 +142,8 @@ public class MenuTests : MenuTest
         StartMenu(true);
 
         MenuScene.Click("PlayButton_TitleScreen");
+        Engine.Frame();
+        MenuScene.Click("PlayButton_TitleScreen");
         Engine.RunFor(4.5f);
         Assert.Single(Object.FindObjectsOfType<FirstGamePopup>());
         Assert.Null(GameObject.Find("Upgrades1"));
