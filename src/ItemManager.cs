@@ -6,7 +6,7 @@ public class ItemManager
     public static float damageRate = 1f;
     public static float speedRate = 1f;
     public static float repairHp = 30f;
-    public static float addTime = 10f;
+    public static float addTime = -10f;
 
     public static float skin9effect = 1f;
     public static float skin10effect = 1f;

@@ -29,11 +29,11 @@ public class TimeManager : ITimer
     }
 
     /// <summary>
-    /// Adds the seconds to the clock (a negative value takes them).
+    /// A negative value gives the clock that many seconds more; a positive one takes them.
     /// </summary>
     public void UpdateTime(float value)
     {
-        time += value;
+        time -= value;
     }
 
     public void ResetTimer()

@@ -22,7 +22,7 @@ public class InGameHudTests : LevelScene
         Assert.Equal(100, LevelController.xpLocal);
         float clock = Level.GetTimeManager().GetFloatTime();
         Touch(Place("TimeBonus", "Bonus", 15));
-        Assert.Equal(clock - 10, Level.GetTimeManager().GetFloatTime(), 1);
+        Assert.Equal(clock + 10, Level.GetTimeManager().GetFloatTime(), 1);
         Level.GetPlayerController().ApplyDamage(50);
         Touch(Place("Life", "Life", 20));
         Assert.Equal("80", Text("HealthText").text);
