@@ -272,8 +272,8 @@ public class LevelController : Singleton<LevelController>, ILevelController
 
     /// <summary>
     /// The finish, in play: the level's coins (with the coin bonuses) and xp are added, the next
-    /// level unlocked and saved; the level-completed popup, or after the last level the
-    /// game-completed one.
+    /// level unlocked and saved; the level-completed popup, or the game-completed one when this
+    /// finish completed the game.
     /// </summary>
     public void LevelComplete()
     {
@@ -287,9 +287,10 @@ public class LevelController : Singleton<LevelController>, ILevelController
         oldCoins = Mathf.RoundToInt(coinsLocal * ItemManager.skin11effect * ItemManager.skin13effect3 * ItemManager.vipeffect3);
         gameStatus.AddTotalCoins(oldCoins);
         gameStatus.AddTotalXP(xpLocal);
+        bool gameWasDone = gameStatus.gameDone;
         gameStatus.UnlockNextLevel();
         gameStatus.SaveGameStatus();
-        if (gameStatus.gameDone)
+        if (gameStatus.gameDone && !gameWasDone)
         {
             GameComplete();
         }

@@ -122,5 +122,13 @@ public class LevelPlayTests : LevelScene
         Assert.True(Status.gameDone);
         Assert.NotNull(GameObject.Find(PopupNames.GameCompleted_Popup.ToString()));
         Load(SceneNames.TitleScreen.ToString(), () => Click(AllButtons.MenuButton_InGameGameCompletedPopup.ToString()));
+
+        // A level played again once the game is done shows the level completed.
+        Load(Scene);
+        Assert.True(Engine.RunUntil(() => !Level.isCounting));
+        Touch(Place("Finish", "Finish", 10));
+        Engine.Frame();
+        Assert.NotNull(GameObject.Find(PopupNames.LevelCompleted_Popup.ToString()));
+        Assert.Null(GameObject.Find(PopupNames.GameCompleted_Popup.ToString()));
     }
 }
