@@ -137,9 +137,9 @@ public class ServicesTests : StartupTest
         Assert.True(new Vector3(12f, 4f, 0f) == box.transform.position);
         Assert.Equal(1, target.done);
 
-        tween.MakeTween(MoveTween.MoveTo, box, 1f, 0f, 0f, 1f, iTween.EaseType.easeInQuad);
+        tween.MakeTween(MoveTween.MoveTo, box, 1f, 0f, 0f, 1f);
         Engine.RunFor(0.5f);
-        Assert.InRange(box.transform.position.x, 9.2f, 9.4f);
+        Assert.InRange(box.transform.position.x, 6.4f, 6.6f);
         Engine.RunFor(0.6f);
         Assert.True(new Vector3(1f, 0f, 0f) == box.transform.position);
         Assert.Equal(1, own.done);

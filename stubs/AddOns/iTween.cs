@@ -1,46 +1,14 @@
 // Small working replacement for the iTween add-on: each tween is a component on its object that eases a position, scale, rotation, colour or value over time.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
+    // The game eases every tween linearly (EaseType.linear, or "linear" by name).
     public enum EaseType
     {
-        easeInQuad,
-        easeOutQuad,
-        easeInOutQuad,
-        easeInCubic,
-        easeOutCubic,
-        easeInOutCubic,
-        easeInQuart,
-        easeOutQuart,
-        easeInOutQuart,
-        easeInQuint,
-        easeOutQuint,
-        easeInOutQuint,
-        easeInSine,
-        easeOutSine,
-        easeInOutSine,
-        easeInExpo,
-        easeOutExpo,
-        easeInOutExpo,
-        easeInCirc,
-        easeOutCirc,
-        easeInOutCirc,
-        linear,
-        spring,
-        easeInBounce,
-        easeOutBounce,
-        easeInOutBounce,
-        easeInBack,
-        easeOutBack,
-        easeInOutBack,
-        easeInElastic,
-        easeOutElastic,
-        easeInOutElastic,
-        punch
+        linear
     }
 
     private string kind;
@@ -48,7 +16,6 @@ public class iTween : MonoBehaviour
     private Hashtable args;
     private float time;
     private float delay;
-    private EaseType easeType;
     private bool isLocal;
     private string onComplete;
     private GameObject completeTarget;
@@ -96,15 +63,6 @@ public class iTween : MonoBehaviour
         tween.args = args;
         tween.time = args.Contains("time") ? (float)args["time"] : 1f;
         tween.delay = args.Contains("delay") ? (float)args["delay"] : 0f;
-        object ease = args["easetype"];
-        if (ease is string)
-        {
-            tween.easeType = (EaseType)Enum.Parse(typeof(EaseType), (string)ease);
-        }
-        else
-        {
-            tween.easeType = ease != null ? (EaseType)ease : EaseType.easeOutExpo;
-        }
         tween.isLocal = args.Contains("islocal") && (bool)args["islocal"];
         tween.onComplete = (string)args["oncomplete"];
         tween.completeTarget = args["oncompletetarget"] != null ? (GameObject)args["oncompletetarget"] : target;
@@ -130,7 +88,7 @@ public class iTween : MonoBehaviour
         float t = time > 0f ? (elapsed - delay) / time : 1f;
         if (t < 1f)
         {
-            Apply(Ease(easeType, t));
+            Apply(t);
             return;
         }
         Apply(1f);
@@ -227,7 +185,7 @@ public class iTween : MonoBehaviour
         return isLocal ? transform.localEulerAngles : transform.eulerAngles;
     }
 
-    // f is the eased progress (0 to 1, may overshoot); at 1 the end value is set exactly.
+    // f is the progress (0 to 1); at 1 the end value is set exactly.
     private void Apply(float f)
     {
         if (parts != null)
@@ -297,77 +255,5 @@ public class iTween : MonoBehaviour
         {
             ((Renderer)part).material.color = color;
         }
-    }
-
-    // In/Out/InOut variants are built from one "in" curve per family: out(t) = 1 - in(1 - t).
-    private static float Ease(EaseType type, float t)
-    {
-        string name = type.ToString();
-        if (name.StartsWith("easeInOut"))
-        {
-            string curve = name.Substring(9);
-            return t < 0.5f ? EaseIn(curve, t * 2f) / 2f : 1f - EaseIn(curve, 2f - t * 2f) / 2f;
-        }
-        if (name.StartsWith("easeIn"))
-        {
-            return EaseIn(name.Substring(6), t);
-        }
-        if (name.StartsWith("easeOut"))
-        {
-            return 1f - EaseIn(name.Substring(7), 1f - t);
-        }
-        if (type == EaseType.spring)
-        {
-            return 1f - Mathf.Pow(1f - t, 3f) * Mathf.Cos(t * Mathf.PI * 2.5f);
-        }
-        return t;
-    }
-
-    private static float EaseIn(string curve, float t)
-    {
-        switch (curve)
-        {
-            case "Quad":
-                return t * t;
-            case "Cubic":
-                return t * t * t;
-            case "Quart":
-                return t * t * t * t;
-            case "Quint":
-                return t * t * t * t * t;
-            case "Sine":
-                return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-            case "Expo":
-                return t == 0f ? 0f : Mathf.Pow(2f, 10f * (t - 1f));
-            case "Circ":
-                return 1f - Mathf.Sqrt(1f - t * t);
-            case "Back":
-                return t * t * (2.70158f * t - 1.70158f);
-            case "Bounce":
-                return 1f - BounceOut(1f - t);
-            case "Elastic":
-                return t == 0f || t == 1f ? t : -Mathf.Pow(2f, 10f * t - 10f) * Mathf.Sin((t * 10f - 10.75f) * Mathf.PI * 2f / 3f);
-        }
-        return t;
-    }
-
-    private static float BounceOut(float t)
-    {
-        if (t < 1f / 2.75f)
-        {
-            return 7.5625f * t * t;
-        }
-        if (t < 2f / 2.75f)
-        {
-            t -= 1.5f / 2.75f;
-            return 7.5625f * t * t + 0.75f;
-        }
-        if (t < 2.5f / 2.75f)
-        {
-            t -= 2.25f / 2.75f;
-            return 7.5625f * t * t + 0.9375f;
-        }
-        t -= 2.625f / 2.75f;
-        return 7.5625f * t * t + 0.984375f;
     }
 }
