@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Screen, SleepTimeout and ScreenOrientation (Unity 4 API): a screen whose size the host sets.
+// Stand-in for UnityEngine.Screen and SleepTimeout (Unity 4 API): a screen whose size the host sets.
 namespace UnityEngine
 {
     public sealed class Screen
@@ -6,7 +6,6 @@ namespace UnityEngine
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 
         // Called by Engine.Reset.
         internal static void Reset()
@@ -14,7 +13,6 @@ namespace UnityEngine
             width = 1280;
             height = 720;
             sleepTimeout = SleepTimeout.SystemSetting;
-            orientation = ScreenOrientation.LandscapeLeft;
         }
     }
 
@@ -22,16 +20,5 @@ namespace UnityEngine
     {
         public const int NeverSleep = -1;
         public const int SystemSetting = -2;
-    }
-
-    public enum ScreenOrientation
-    {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5,
-        Landscape = 3
     }
 }
