@@ -92,17 +92,10 @@ namespace UnityEngine
             }
         }
 
+        // The folder the host set, else PlayerPrefs next to the program.
         private static string Folder
         {
-            get
-            {
-                if (!string.IsNullOrEmpty(directory))
-                {
-                    return directory;
-                }
-                string fromEnv = Environment.GetEnvironmentVariable("UNITY_PREFS_DIR");
-                return string.IsNullOrEmpty(fromEnv) ? Path.Combine(AppContext.BaseDirectory, "PlayerPrefs") : fromEnv;
-            }
+            get { return string.IsNullOrEmpty(directory) ? Path.Combine(AppContext.BaseDirectory, "PlayerPrefs") : directory; }
         }
 
         private static Dictionary<string, object> Values
