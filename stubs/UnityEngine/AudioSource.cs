@@ -11,7 +11,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float time { get; set; }
 
@@ -89,7 +88,6 @@ namespace UnityEngine
             volume = o.volume;
             pitch = o.pitch;
             loop = o.loop;
-            mute = o.mute;
             playOnAwake = o.playOnAwake;
         }
     }

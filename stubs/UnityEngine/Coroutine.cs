@@ -14,7 +14,6 @@ namespace UnityEngine
         internal Coroutine waitFor;
         internal double resumeTime = double.NegativeInfinity;
         internal int waitFrame = int.MinValue;
-        internal bool waitEndOfFrame;
 
         internal Coroutine()
         {

@@ -122,7 +122,7 @@ namespace UnityEngine
                 }
             }
             Dispatch(behaviours, Message.Update);
-            RunCoroutines(false);
+            RunCoroutines();
             RunInvokes();
             foreach (Component c in engineParts)
             {
@@ -133,7 +133,6 @@ namespace UnityEngine
             }
             Dispatch(behaviours, Message.OnGUI);
             Dispatch(behaviours, Message.OnDrawGizmos);
-            RunCoroutines(true);
             RunDestroys();
             RunLevelLoad();
             Input.EndFrame();
@@ -647,7 +646,6 @@ namespace UnityEngine
             }
             int index = SceneIndex(name);
             Application.loadedLevelName = name;
-            Application.loadedLevel = index;
             if (index >= 0)
             {
                 try
@@ -714,7 +712,6 @@ namespace UnityEngine
             co.waitFor = null;
             co.resumeTime = double.NegativeInfinity;
             co.waitFrame = int.MinValue;
-            co.waitEndOfFrame = false;
             bool more;
             try
             {
@@ -737,10 +734,6 @@ namespace UnityEngine
                 // It starts waiting at the end of the frame, so even a wait of 0 resumes in a later frame.
                 co.waitFrame = Time.frameCount;
             }
-            else if (yielded is WaitForEndOfFrame)
-            {
-                co.waitEndOfFrame = true;
-            }
             else if (yielded is Coroutine)
             {
                 co.waitFor = (Coroutine)yielded;
@@ -749,13 +742,13 @@ namespace UnityEngine
             {
                 co.waitFor = StartCoroutine(co.owner, (IEnumerator)yielded, null);
             }
-            if (co.waitFor == null && !co.waitEndOfFrame && co.resumeTime == double.NegativeInfinity)
+            if (co.waitFor == null && co.resumeTime == double.NegativeInfinity)
             {
                 co.waitFrame = Time.frameCount;
             }
         }
 
-        private static void RunCoroutines(bool endOfFrame)
+        private static void RunCoroutines()
         {
             if (coroutines.Count == 0)
             {
@@ -770,10 +763,6 @@ namespace UnityEngine
                 if (co.owner.destroyed || !co.owner.owner.inScene || !co.owner.owner.activeInHierarchy)
                 {
                     co.done = true;
-                    continue;
-                }
-                if (co.waitEndOfFrame != endOfFrame)
-                {
                     continue;
                 }
                 if ((co.waitFor != null && !co.waitFor.done) || Time.timeExact < co.resumeTime - Epsilon || Time.frameCount <= co.waitFrame)

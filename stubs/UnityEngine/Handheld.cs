@@ -4,10 +4,7 @@ namespace UnityEngine
 {
     public enum FullScreenMovieControlMode
     {
-        Full,
-        Minimal,
-        CancelOnInput,
-        Hidden
+        CancelOnInput = 2
     }
 
     public static class Handheld

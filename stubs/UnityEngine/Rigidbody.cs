@@ -9,10 +9,7 @@ namespace UnityEngine
 
         public Vector3 velocity { get; set; } = Vector3.zero;
         public Vector3 angularVelocity { get; set; } = Vector3.zero;
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
         public float angularDrag { get; set; } = 0.05f;
-        public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
         public Vector3 centerOfMass { get; set; } = Vector3.zero;
 
@@ -23,7 +20,6 @@ namespace UnityEngine
                 Touch();
                 return;
             }
-            velocity = velocity * (1f / (1f + drag * deltaTime));
             angularVelocity = angularVelocity * (1f / (1f + angularDrag * deltaTime));
             if (velocity != Vector3.zero)
             {
@@ -67,10 +63,7 @@ namespace UnityEngine
         internal override void CopyFrom(Component original)
         {
             Rigidbody o = (Rigidbody)original;
-            mass = o.mass;
-            drag = o.drag;
             angularDrag = o.angularDrag;
-            useGravity = o.useGravity;
             isKinematic = o.isKinematic;
             centerOfMass = o.centerOfMass;
         }

@@ -25,8 +25,6 @@ namespace UnityEngine
 
         public static float timeScale { get; set; } = 1f;
 
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt;
@@ -44,7 +42,6 @@ namespace UnityEngine
             unscaledDeltaTime = 0f;
             frameCount = 0;
             timeScale = 1f;
-            fixedDeltaTime = 0.02f;
         }
     }
 }

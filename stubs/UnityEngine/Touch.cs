@@ -6,24 +6,19 @@ namespace UnityEngine
         Began = 0,
         Moved = 1,
         Stationary = 2,
-        Ended = 3,
-        Canceled = 4
+        Ended = 3
     }
 
     public struct Touch
     {
         // Stand-in host API: the host builds the touches it feeds to Input.SetTouches.
-        public Touch(Vector2 position, TouchPhase phase, int fingerId = 0)
+        public Touch(Vector2 position, TouchPhase phase)
         {
             this.position = position;
             this.phase = phase;
-            this.fingerId = fingerId;
-            deltaPosition = Vector2.zero;
         }
 
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
-        public Vector2 deltaPosition { get; set; }
     }
 }

@@ -1,15 +1,9 @@
-// Stand-in for UnityEngine.Transform and Space (Unity 4 API): position, rotation and scale in a parent/child hierarchy.
+// Stand-in for UnityEngine.Transform (Unity 4 API): position, rotation and scale in a parent/child hierarchy.
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        World = 0,
-        Self = 1
-    }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform parentTransform;
@@ -176,22 +170,10 @@ namespace UnityEngine
             return rotation * direction;
         }
 
-        public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
+        // Turns about the object's own axes (Unity's default, Space.Self).
+        public void Rotate(float xAngle, float yAngle, float zAngle)
         {
-            Quaternion turn = Quaternion.Euler(eulerAngles);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRot * turn;
-            }
-            else
-            {
-                rotation = turn * rotation;
-            }
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+            localRotation = localRot * Quaternion.Euler(xAngle, yAngle, zAngle);
         }
 
         public IEnumerator GetEnumerator()

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.YieldInstruction, WaitForSeconds and WaitForEndOfFrame (Unity 4 API): what a coroutine may yield.
+// Stand-in for UnityEngine.YieldInstruction and WaitForSeconds (Unity 4 API): what a coroutine may yield.
 namespace UnityEngine
 {
     public class YieldInstruction
@@ -13,9 +13,5 @@ namespace UnityEngine
         {
             this.seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 }
