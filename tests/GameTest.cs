@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -56,6 +57,22 @@ public abstract class GameTest : IDisposable
         gameManager.GetAssetLoader().onInterfaceWasLoaded += name => loaded = name;
         Assert.True(Engine.RunUntil(() => loaded != null, 30f));
         return gameManager;
+    }
+
+    /// <summary>
+    /// How many active objects bear the name (each one found is renamed for the next search, then
+    /// named back).
+    /// </summary>
+    protected static int Count(string name)
+    {
+        List<GameObject> found = new List<GameObject>();
+        for (GameObject go = GameObject.Find(name); go != null; go = GameObject.Find(name))
+        {
+            found.Add(go);
+            go.name = "";
+        }
+        found.ForEach(go => go.name = name);
+        return found.Count;
     }
 
     /// <summary>

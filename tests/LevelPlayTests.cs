@@ -87,7 +87,7 @@ public class LevelPlayTests : LevelScene
         Engine.RunFor(1);
         Assert.Equal("00:00", Text("TimeText").text);
         Assert.Equal(0, Time.timeScale);
-        Assert.Single(Object.FindObjectsOfType<OutOfTimePopup>());
+        Assert.Equal(1, Count(PopupNames.LevelFailedContinue_Popup.ToString()));
         Load(SceneNames.Garage_Small.ToString(), () => Click(AllButtons.MenuButton_InGameLevelCompletedPopup.ToString()));
     }
 

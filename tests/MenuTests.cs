@@ -114,7 +114,7 @@ public class MenuTests : MenuTest
         MenuScene.Click("PlayButton_TitleScreen");
         MenuScene.Click("PlayButton_TitleScreen");
         Engine.RunFor(1.1f);
-        Assert.Single(Object.FindObjectsOfType<Upgrades1Controller>());
+        Assert.Equal(1, Count("Upgrades1"));
         Assert.Null(GameObject.Find("TitleScreen"));
         Assert.NotNull(GameObject.Find("NavigationBar(Clone)"));
         Assert.Equal(MenuInterfaces.Upgrades1, MenuController.Instance.GetCurrentInterface());
@@ -143,7 +143,7 @@ public class MenuTests : MenuTest
 
         MenuScene.Click("PlayButton_TitleScreen");
         Engine.RunFor(4.5f);
-        Assert.Single(Object.FindObjectsOfType<FirstGamePopup>());
+        Assert.Equal(1, Count("FirstGame_Popup"));
         Assert.Null(GameObject.Find("Upgrades1"));
 
         Close("Confirm_EnterButton");

@@ -189,7 +189,7 @@ public class PopupTests : MenuTest
         ISound sound = GameManager.Instance.GetSoundManager();
         Open(PopupNames.StoryTelling_Popup, GameObject.Find("TitleScreen"));
         Assert.True(Engine.RunUntil(() => TextOf("StoryPopupText") == texts.GetText("pack1StoryPopup_id")));
-        AudioSource voice = Array.Find(UnityEngine.Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && s.clip.name == "VO_Story1");
+        AudioSource voice = Array.Find(CameraManagerGlobal.guiCamera.gameObject.GetComponentsInChildren<AudioSource>(), s => s.clip != null && s.clip.name == "VO_Story1");
         Assert.NotNull(voice);
         Assert.Equal(sound.GetFxVolume() / 3, sound.GetMusicVolume());
 

@@ -80,7 +80,7 @@ public class ServicesTests : StartupTest
         Assert.Equal(0.8f, music.volume);
 
         sound.AddFxSound(SoundNames.Buttons_Small);
-        AudioSource fx = camera.GetComponents<AudioSource>()[1];
+        AudioSource fx = camera.GetComponentsInChildren<AudioSource>()[1];
         Assert.Equal("Buttons_Small", fx.clip.name);
         Assert.Equal(0.5f, fx.volume);
         Assert.False(fx.loop);
@@ -91,7 +91,7 @@ public class ServicesTests : StartupTest
         Assert.True(engineSource != music && engineSource != fx && engineSource.isPlaying && engineSource.loop);
         sound.AddSpecialSound(engine);
         Assert.Same(engineSource, engine.audioSource);
-        Assert.Equal(3, camera.GetComponents<AudioSource>().Length);
+        Assert.Equal(3, camera.GetComponentsInChildren<AudioSource>().Length);
 
         sound.SetFxVolume(0.3f);
         sound.SetMusicVolume(0.6f);
@@ -113,7 +113,7 @@ public class ServicesTests : StartupTest
         sound.DestroyAllSounds();
         Engine.Frame();
         Assert.True(engine.audioSource == null);
-        Assert.Single(camera.GetComponents<AudioSource>());
+        Assert.Single(camera.GetComponentsInChildren<AudioSource>());
     }
 
     [Fact]
@@ -159,7 +159,7 @@ public class ServicesTests : StartupTest
         Assert.True(target.values.Count > 10);
         Assert.Equal(2, target.done);
         Assert.Equal(4, own.done);
-        Assert.Empty(UnityEngine.Object.FindObjectsOfType<iTween>());
+        Assert.Null(UnityEngine.Object.FindObjectOfType<iTween>());
     }
 }
 

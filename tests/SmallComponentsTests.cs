@@ -19,7 +19,7 @@ public class SmallComponentsTests : StartupTest
 
         foreach (Vector3 point in new[] { path.transform.position, second, path.transform.position })
         {
-            Assert.True(Engine.RunUntil(() => Vector3.Distance(cam.position, point) < 10f, 20f));
+            Assert.True(Engine.RunUntil(() => (cam.position - point).magnitude < 10f, 20f));
         }
     }
 

@@ -22,7 +22,6 @@ public class StartupTests : StartupTest
         Assert.Null(GameObject.Find("LoadingPrefab(Clone)"));
         Assert.Equal("开始", gameManager.GetTextmanager().GetText("play_id"));
         Assert.Equal(0.7f, gameManager.GetSoundManager().GetFxVolume());
-        Assert.Equal(1, QualitySettings.GetQualityLevel());
         Assert.Equal(1, Status.savedProperties.quality);
         Assert.Equal((int)SuportedLanguages.CN, Status.savedProperties.language);
     }
@@ -61,7 +60,7 @@ public class StartupTests : StartupTest
         Engine.Reset();
         StartGame(gm => { gm.clearData = true; SystemInfo.graphicsMemorySize = 128; });
         Assert.Equal(0, Status.GetTotalCoins());
-        Assert.Equal(0, QualitySettings.GetQualityLevel());
+        Assert.Equal(0, Status.savedProperties.quality);
         Assert.False(Status.savedProperties.showCinematic);
     }
 

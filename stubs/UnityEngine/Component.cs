@@ -66,7 +66,7 @@ namespace UnityEngine
 
         public Rigidbody rigidbody
         {
-            get { return owner.rigidbody; }
+            get { return owner.GetComponent<Rigidbody>(); }
         }
 
         // Engine components hook these: becoming live / stopping being live, one frame step, copying state.

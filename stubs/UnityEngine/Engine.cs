@@ -90,7 +90,6 @@ namespace UnityEngine
             Input.Reset();
             Screen.Reset();
             SystemInfo.Reset();
-            QualitySettings.Reset();
         }
 
         public static void Frame(float deltaTime = 0.02f)
@@ -267,28 +266,14 @@ namespace UnityEngine
             return result;
         }
 
-        internal static List<Object> FindObjects(Type type, bool firstOnly)
+        internal static Object FindObject(Type type)
         {
-            List<Object> result = new List<Object>();
             if (type.IsAssignableFrom(typeof(GameObject)))
             {
-                foreach (GameObject go in sceneObjects)
-                {
-                    if (go.activeInHierarchy)
-                    {
-                        result.Add(go);
-                    }
-                }
+                return sceneObjects.Find(go => go.activeInHierarchy);
             }
-            else
-            {
-                result.AddRange(LiveComponents(type));
-            }
-            if (firstOnly && result.Count > 1)
-            {
-                result.RemoveRange(1, result.Count - 1);
-            }
-            return result;
+            List<Component> found = LiveComponents(type);
+            return found.Count > 0 ? found[0] : null;
         }
 
         // GameObject.Find: a name or a "a/b" path (leading "/" = from a root), active scene objects only.

@@ -126,19 +126,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>() where T : Component
-        {
-            List<T> result = new List<T>();
-            foreach (Component c in components)
-            {
-                if (c is T)
-                {
-                    result.Add((T)c);
-                }
-            }
-            return result.ToArray();
-        }
-
         public T GetComponentInChildren<T>() where T : Component
         {
             T[] all = GetComponentsInChildren<T>(false);
@@ -219,11 +206,6 @@ namespace UnityEngine
         public Animation animation
         {
             get { return GetComponent<Animation>(); }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return GetComponent<Rigidbody>(); }
         }
 
         public static GameObject Find(string name)

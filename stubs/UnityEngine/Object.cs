@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Object (Unity 4 API): name, identity, "destroyed equals null", Destroy/Instantiate/Find statics.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -102,24 +101,12 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            List<Object> found = Engine.FindObjects(type, true);
-            return found.Count > 0 ? found[0] : null;
+            return Engine.FindObject(type);
         }
 
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<Object> found = Engine.FindObjects(typeof(T), false);
-            T[] result = new T[found.Count];
-            for (int i = 0; i < found.Count; i++)
-            {
-                result[i] = (T)found[i];
-            }
-            return result;
         }
     }
 }
