@@ -16,7 +16,6 @@ namespace UnityEngine
             Start,
             Update,
             OnGUI,
-            OnDrawGizmos,
             OnDisable,
             OnDestroy,
             OnLevelWasLoaded
@@ -131,7 +130,6 @@ namespace UnityEngine
                 }
             }
             Dispatch(behaviours, Message.OnGUI);
-            Dispatch(behaviours, Message.OnDrawGizmos);
             RunDestroys();
             RunLevelLoad();
             Input.EndFrame();

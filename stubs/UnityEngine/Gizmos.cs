@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Gizmos (Unity 4 API): editor drawing; nothing is drawn.
+// Stand-in for UnityEngine.Gizmos (Unity 4 API): editor drawing; nothing is drawn (OnDrawGizmos is an editor call, never sent here).
 namespace UnityEngine
 {
     public sealed class Gizmos
