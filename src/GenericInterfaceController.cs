@@ -35,11 +35,11 @@ public class GenericInterfaceController : MonoBehaviour
 
     public void LoadPopup(string popupName, GameObject parent)
     {
-        Singleton<GameManager>.Instance.GetAssetLoader().LoadPopup(popupName, parent);
+        loader.LoadPopup(popupName, parent);
     }
 
     public void LoadNewScene(string sceneName, bool autotransition, LoadingDirection direction = LoadingDirection.Default)
     {
-        Singleton<GameManager>.Instance.GetAssetLoader().LoadNewScene(sceneName, autotransition, direction);
+        loader.LoadNewScene(sceneName, autotransition, direction);
     }
 }
