@@ -4,7 +4,6 @@ using System;
 [Serializable]
 public class Level
 {
-	public int levelNumber;
 	public int levelTime;
 	public bool levelLocked;
 	public bool levelDone;
@@ -18,7 +17,6 @@ public class Level
 
 	public Level(int _levelNumber, int _levelTime, bool _levelLocked, bool _levelDone)
 	{
-		levelNumber = _levelNumber;
 		levelTime = _levelTime;
 		levelLocked = _levelLocked;
 		levelDone = _levelDone;
