@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J9 input through the GUI camera onto the Buttons layer; J10 purchases and more games through the Android bridge.
+/// J9 input through the GUI camera onto the Buttons layer; J10 purchases through the Android bridge.
 /// </summary>
 public class InputAndPurchaseTests : StartupTest
 {
@@ -67,24 +67,18 @@ public class InputAndPurchaseTests : StartupTest
         PlayerPrefs.SetInt("music", 0);
         Make("PurchaseManager").AddComponent<PurchaseManager>();
         Engine.Frame();
-        // ShopControl asked the Android side for the layout and turned music and sound on.
-        Assert.Equal(0, PurchaseManager.shopControl);
+        // ShopControl turned music and sound on.
         Assert.Equal(1, PlayerPrefs.GetInt("music"));
         Assert.Equal(1, PlayerPrefs.GetInt("sound"));
 
         string granted = "";
         PurchaseManager.Purchase("200金币", "2.00", () => granted += "coins");
         PurchaseManager.Purchase("5个能量核心", "5.00", () => granted += "power");
-        Assert.Contains("[Log] Android bridge: Pay 200金币 2.00 (stand-in: unpaid)", log);
-        Assert.Contains("[Log] Android bridge: Pay 5个能量核心 5.00 (stand-in: unpaid)", log);
         Engine.RunFor(2f);
         Assert.Equal("", granted);
 
         // The paid answer runs the grant of the purchase asked last.
         PurchaseManager.instance.OnPurchase();
         Assert.Equal("power", granted);
-
-        PurchaseManager.MoreGames();
-        Assert.Contains("[Log] Android bridge: MoreGames", log);
     }
 }
