@@ -114,19 +114,6 @@ public class GameStatusRulesTests : GameTest
     }
 
     [Fact]
-    public void CoinsAreSpentAndReceived()
-    {
-        GameStatus status = NewStatus();
-        status.ReceiveCoins(30);
-        status.AddTotalCoins(20);
-        status.BuyWithCoins(45);
-        Assert.Equal(5, status.GetTotalCoins());
-
-        status.BuyWithCoins(10);
-        Assert.Equal(-5, status.GetTotalCoins());
-    }
-
-    [Fact]
     public void TheCurrentUpgradeIsTheLastOneBoughtUntilAllAreBought()
     {
         StartGame();

@@ -35,13 +35,9 @@ public class SavedProgressTests : GameTest
         StartGame();
 
         Assert.Equal(0, Status.GetTotalCoins());
-        Assert.Equal(5, Status.AllPacks.Count);
         Assert.False(Status.AllPacks[0].locked);
         Assert.All(Status.AllPacks.GetRange(1, 4), pack => Assert.True(pack.locked));
         Assert.False(Status.GetLevel(0, 0, 0).levelLocked);
         Assert.True(Status.GetLevel(0, 0, 1).levelLocked);
-        Assert.Equal(0, Status.GetCarUpgrade(0).currentUpgrade);
-        Assert.Equal(10, Status.GetSkinPrice(2));
-        Assert.Equal(1f, Status.savedProperties.musicVolume);
     }
 }

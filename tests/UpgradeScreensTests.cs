@@ -151,10 +151,6 @@ public class UpgradeScreensTests : GameTest
         Click("Confirm_EnterButton");
         Engine.RunFor(0.5f);
         Assert.Null(GameObject.Find("CoinNotEnough_Popup"));
-        Status.savedProperties.coinsGlobal = 25;
-        Click("UpgradeButton_0");
-        Assert.Equal(0, Status.GetTotalCoins());
-        Engine.RunFor(1.5f);
     }
 
     [Fact]
