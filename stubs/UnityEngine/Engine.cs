@@ -16,7 +16,6 @@ namespace UnityEngine
             Start,
             Update,
             OnGUI,
-            OnDrawGizmos,
             OnDisable,
             OnDestroy,
             OnLevelWasLoaded
@@ -90,7 +89,6 @@ namespace UnityEngine
             Input.Reset();
             Screen.Reset();
             SystemInfo.Reset();
-            QualitySettings.Reset();
         }
 
         public static void Frame(float deltaTime = 0.02f)
@@ -122,7 +120,7 @@ namespace UnityEngine
                 }
             }
             Dispatch(behaviours, Message.Update);
-            RunCoroutines(false);
+            RunCoroutines();
             RunInvokes();
             foreach (Component c in engineParts)
             {
@@ -132,8 +130,6 @@ namespace UnityEngine
                 }
             }
             Dispatch(behaviours, Message.OnGUI);
-            Dispatch(behaviours, Message.OnDrawGizmos);
-            RunCoroutines(true);
             RunDestroys();
             RunLevelLoad();
             Input.EndFrame();
@@ -268,28 +264,14 @@ namespace UnityEngine
             return result;
         }
 
-        internal static List<Object> FindObjects(Type type, bool firstOnly)
+        internal static Object FindObject(Type type)
         {
-            List<Object> result = new List<Object>();
             if (type.IsAssignableFrom(typeof(GameObject)))
             {
-                foreach (GameObject go in sceneObjects)
-                {
-                    if (go.activeInHierarchy)
-                    {
-                        result.Add(go);
-                    }
-                }
+                return sceneObjects.Find(go => go.activeInHierarchy);
             }
-            else
-            {
-                result.AddRange(LiveComponents(type));
-            }
-            if (firstOnly && result.Count > 1)
-            {
-                result.RemoveRange(1, result.Count - 1);
-            }
-            return result;
+            List<Component> found = LiveComponents(type);
+            return found.Count > 0 ? found[0] : null;
         }
 
         // GameObject.Find: a name or a "a/b" path (leading "/" = from a root), active scene objects only.
@@ -647,7 +629,6 @@ namespace UnityEngine
             }
             int index = SceneIndex(name);
             Application.loadedLevelName = name;
-            Application.loadedLevel = index;
             if (index >= 0)
             {
                 try
@@ -714,7 +695,6 @@ namespace UnityEngine
             co.waitFor = null;
             co.resumeTime = double.NegativeInfinity;
             co.waitFrame = int.MinValue;
-            co.waitEndOfFrame = false;
             bool more;
             try
             {
@@ -737,10 +717,6 @@ namespace UnityEngine
                 // It starts waiting at the end of the frame, so even a wait of 0 resumes in a later frame.
                 co.waitFrame = Time.frameCount;
             }
-            else if (yielded is WaitForEndOfFrame)
-            {
-                co.waitEndOfFrame = true;
-            }
             else if (yielded is Coroutine)
             {
                 co.waitFor = (Coroutine)yielded;
@@ -749,13 +725,13 @@ namespace UnityEngine
             {
                 co.waitFor = StartCoroutine(co.owner, (IEnumerator)yielded, null);
             }
-            if (co.waitFor == null && !co.waitEndOfFrame && co.resumeTime == double.NegativeInfinity)
+            if (co.waitFor == null && co.resumeTime == double.NegativeInfinity)
             {
                 co.waitFrame = Time.frameCount;
             }
         }
 
-        private static void RunCoroutines(bool endOfFrame)
+        private static void RunCoroutines()
         {
             if (coroutines.Count == 0)
             {
@@ -770,10 +746,6 @@ namespace UnityEngine
                 if (co.owner.destroyed || !co.owner.owner.inScene || !co.owner.owner.activeInHierarchy)
                 {
                     co.done = true;
-                    continue;
-                }
-                if (co.waitEndOfFrame != endOfFrame)
-                {
                     continue;
                 }
                 if ((co.waitFor != null && !co.waitFor.done) || Time.timeExact < co.resumeTime - Epsilon || Time.frameCount <= co.waitFrame)
