@@ -98,12 +98,11 @@ public class ChangePageOnDrag : MonoBehaviour {
 
 	void MoveSliderTouch(Vector2 position)
 	{
-		slidePressed = true;
 		if(slidePressed)
 		{
 			Vector3 targetPosition  = slideButton.transform.position;
 			targetPosition.y =  Mathf.SmoothDamp( slideButton.transform.position.y , slideButton.transform.position.y + 10 , ref velocity.y , smoothTime );						
-			slideButton.transform.position = targetPosition;
+			TransformPosition(targetPosition.x,targetPosition.y,targetPosition.z);
 		}
 	}
 	

@@ -98,22 +98,22 @@ public class SmallComponentsTests : StartupTest
     }
 
     [Fact]
-    public void PagesMoveWhileTheScreenIsTouched()
+    public void PagesMoveOnlyWhileTheirKnobIsHeldAndStayWithinTheirSides()
     {
         StartGame();
         ChangePageOnDrag drag = Make("Pages").AddComponent<ChangePageOnDrag>();
-        drag.slideButton = Make("PageHolder", drag.gameObject);
+        drag.slideButton = Button("PageKnob", new Vector3(0f, 0f, 5f), drag.gameObject);
         Engine.Frame();
 
-        for (int i = 0; i < 10; i++)
-        {
-            Mouse(new Vector3(0f, 0f, 5f), true);
-        }
-        float y = drag.slideButton.transform.position.y;
-        Assert.True(y > 0.5f);
-        Mouse(new Vector3(0f, 0f, 5f), false);
-        Engine.Frames(5);
-        Assert.Equal(y, drag.slideButton.transform.position.y);
+        Mouse(new Vector3(3f, 0f, 5f), true);
+        Engine.RunFor(0.5f);
+        Mouse(new Vector3(3f, 0f, 5f), false);
+        Assert.Equal(0f, drag.slideButton.transform.position.y);
+
+        Mouse(new Vector3(0f, 0f, 5f), true);
+        Engine.RunFor(2f);
+        Assert.Equal(1f, drag.slideButton.transform.position.y);
+        Mouse(drag.slideButton.transform.position, false);
     }
 
     [Fact]
