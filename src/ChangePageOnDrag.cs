@@ -51,10 +51,20 @@ public class ChangePageOnDrag : MonoBehaviour {
 		print ("intru aici dupa ce imi activez camera");
 	}
 
+	void OnEnable(){
+		if(inputManager != null){
+			inputManager.onButtonPressed += new ButtonPressed(PerformClickActions);
+			inputManager.onButtonUp  += new ButtonUp(ReleaseSlider);
+			inputManager.onScreenTouch +=  new ScreenTouch(MoveSliderTouch);
+		}
+	}
+
 	void OnDisable(){
-		inputManager.onButtonPressed -= new ButtonPressed(PerformClickActions);
-		inputManager.onScreenTouch -=  new ScreenTouch(MoveSliderTouch);
-		inputManager.onButtonUp -= new ButtonUp(ReleaseSlider);
+		if(inputManager != null){
+			inputManager.onButtonPressed -= new ButtonPressed(PerformClickActions);
+			inputManager.onScreenTouch -=  new ScreenTouch(MoveSliderTouch);
+			inputManager.onButtonUp -= new ButtonUp(ReleaseSlider);
+		}
 	}
 
 	void TransformPosition(float x,float y,float z){

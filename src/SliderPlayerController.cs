@@ -82,10 +82,20 @@ public class SliderPlayerController : MonoBehaviour
 		sliderIsReleased = true;
 	}
 
+	void OnEnable(){
+		if(inputManager != null){
+			inputManager.onButtonPressed +=  new ButtonPressed(PerformClickActions);
+			inputManager.onScreenTouchEnded += new ScreenTouchEnded(ReleaseSlider);
+			inputManager.onScreenTouch +=  new ScreenTouch(MoveSlider);
+		}
+	}
+
 	void OnDisable(){
-		inputManager.onButtonPressed -=  new ButtonPressed(PerformClickActions);
-		inputManager.onScreenTouchEnded -= new ScreenTouchEnded(ReleaseSlider);
-		inputManager.onScreenTouch -=  new ScreenTouch(MoveSlider);
+		if(inputManager != null){
+			inputManager.onButtonPressed -=  new ButtonPressed(PerformClickActions);
+			inputManager.onScreenTouchEnded -= new ScreenTouchEnded(ReleaseSlider);
+			inputManager.onScreenTouch -=  new ScreenTouch(MoveSlider);
+		}
 	}
 
 	void TransformPosition(float x,float y,float z){

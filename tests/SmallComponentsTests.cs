@@ -117,6 +117,31 @@ public class SmallComponentsTests : StartupTest
     }
 
     [Fact]
+    public void SlidersTakeInputAgainWhenTheirPanelIsShownAgain()
+    {
+        StartGame();
+        GameObject panel = Make("Panel");
+        ChangePageOnDrag drag = Make("Pages", panel).AddComponent<ChangePageOnDrag>();
+        drag.slideButton = Button("PageKnob", new Vector3(0f, 0f, 5f), panel);
+        SliderPlayerController slider = Make("TiltSlider", panel).AddComponent<SliderPlayerController>();
+        slider.slideButton = Button("Knob", new Vector3(0f, -2f, 5f), panel);
+        float value = 0f;
+        slider.onSliderWasMoved += v => value = v;
+        Engine.Frame();
+        panel.SetActive(false);
+        Engine.Frame();
+        panel.SetActive(true);
+
+        Mouse(drag.slideButton.transform.position, true);
+        Mouse(drag.slideButton.transform.position, true);
+        Mouse(drag.slideButton.transform.position, false);
+        Assert.True(drag.slideButton.transform.position.y > 0f);
+        Mouse(slider.slideButton.transform.position, true);
+        Mouse(new Vector3(0.5f, -2f, 5f), true);
+        Assert.Equal(0.5f, value, 3);
+    }
+
+    [Fact]
     public void CursorSwapsOnlyWhenAnotherIsAsked()
     {
         CursorManager cursor = Make("Cursor").AddComponent<CursorManager>();
