@@ -14,6 +14,7 @@ public class InputManager : MonoBehaviour, IInput
 
     GameObject[] touchesOld;  
     List<GameObject> touchList = new List<GameObject>();
+    List<GameObject> endedList = new List<GameObject>();
 
     void Update()
     {
@@ -49,6 +50,7 @@ public class InputManager : MonoBehaviour, IInput
                             if (touch.phase == TouchPhase.Ended)
                             {
                                 TriggerButtonUpEvent(hit.collider.gameObject);
+                                endedList.Add(hit.collider.gameObject);
 
                                 DebugMessages.Write("button up 1 " + hit.collider.gameObject + " buton nr " + i);
                             }
@@ -78,6 +80,10 @@ public class InputManager : MonoBehaviour, IInput
                             TriggerButtonUpEvent(t);
                         }
                     }
+                    // A button let go this frame already had its button up; it is not held into the next frame.
+                    foreach (GameObject t in endedList)
+                        touchList.Remove(t);
+                    endedList.Clear();
                 }
                 else
                 {
