@@ -10,8 +10,8 @@ public class Slider : MonoBehaviour {
 	bool slidePressed;
 	float distanceMargins;
 	float distanceSliderMargin;
-	float leftSide;
-	float rightSide;
+	float leftSide = -2.1f;
+	float rightSide = 2.1f;
 
 	public bool isPopUp;
 	bool isDisable;
@@ -159,7 +159,10 @@ void RemoveMoveSliderEvents(){
 
 	void OnDestroy()
 	{
-		RemoveTouchEvents();
+		if(slidePressed)
+			ReleaseSlidersTouch(Vector2.zero);
+		if(inputManager != null)
+			RemoveTouchEvents();
 	}
 
 #endregion
