@@ -217,6 +217,14 @@ public class PlayerInputView : MonoBehaviour
         DisableInterface();
     }
 
+    void OnDestroy()
+    {
+        if (assetsLoader != null)
+            assetsLoader.onInterfaceWasLoaded -= AllWasLoaded;
+        TransformController.onCarAnimationComplete -= CarAnimation;
+        TransformController.onCarAnimationReverseComplete -= ChangeButton;
+    }
+
     void PerformButtonClickActions(GameObject button)
     {
         DebugMessages.Write("PerformButtonClickActions" + button.name);
