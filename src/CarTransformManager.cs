@@ -50,9 +50,9 @@ public class CarTransformManager : MonoBehaviour
 	void OnDestroy()
 	{
         TransformController.onCarAnimationComplete -= AnimationComplete;
-        // Also runs if initialisation never found the input controller, in which case
-        // playerInputController is still null.
-        DisableCarTransformManager();
+        // Initialisation may not have found the input controller yet.
+        if (playerInputController != null)
+            DisableCarTransformManager();
 	}
 
 	/// <summary>
