@@ -51,10 +51,20 @@ public class ChangePageOnDrag : MonoBehaviour {
 		print ("intru aici dupa ce imi activez camera");
 	}
 
+	void OnEnable(){
+		if(inputManager != null){
+			inputManager.onButtonPressed += new ButtonPressed(PerformClickActions);
+			inputManager.onButtonUp  += new ButtonUp(ReleaseSlider);
+			inputManager.onScreenTouch +=  new ScreenTouch(MoveSliderTouch);
+		}
+	}
+
 	void OnDisable(){
-		inputManager.onButtonPressed -= new ButtonPressed(PerformClickActions);
-		inputManager.onScreenTouch -=  new ScreenTouch(MoveSliderTouch);
-		inputManager.onButtonUp -= new ButtonUp(ReleaseSlider);
+		if(inputManager != null){
+			inputManager.onButtonPressed -= new ButtonPressed(PerformClickActions);
+			inputManager.onScreenTouch -=  new ScreenTouch(MoveSliderTouch);
+			inputManager.onButtonUp -= new ButtonUp(ReleaseSlider);
+		}
 	}
 
 	void TransformPosition(float x,float y,float z){
@@ -98,12 +108,11 @@ public class ChangePageOnDrag : MonoBehaviour {
 
 	void MoveSliderTouch(Vector2 position)
 	{
-		slidePressed = true;
 		if(slidePressed)
 		{
 			Vector3 targetPosition  = slideButton.transform.position;
 			targetPosition.y =  Mathf.SmoothDamp( slideButton.transform.position.y , slideButton.transform.position.y + 10 , ref velocity.y , smoothTime );						
-			slideButton.transform.position = targetPosition;
+			TransformPosition(targetPosition.x,targetPosition.y,targetPosition.z);
 		}
 	}
 	

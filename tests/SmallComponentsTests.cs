@@ -98,22 +98,47 @@ public class SmallComponentsTests : StartupTest
     }
 
     [Fact]
-    public void PagesMoveWhileTheScreenIsTouched()
+    public void PagesMoveOnlyWhileTheirKnobIsHeldAndStayWithinTheirSides()
     {
         StartGame();
         ChangePageOnDrag drag = Make("Pages").AddComponent<ChangePageOnDrag>();
-        drag.slideButton = Make("PageHolder", drag.gameObject);
+        drag.slideButton = Button("PageKnob", new Vector3(0f, 0f, 5f), drag.gameObject);
         Engine.Frame();
 
-        for (int i = 0; i < 10; i++)
-        {
-            Mouse(new Vector3(0f, 0f, 5f), true);
-        }
-        float y = drag.slideButton.transform.position.y;
-        Assert.True(y > 0.5f);
-        Mouse(new Vector3(0f, 0f, 5f), false);
-        Engine.Frames(5);
-        Assert.Equal(y, drag.slideButton.transform.position.y);
+        Mouse(new Vector3(3f, 0f, 5f), true);
+        Engine.RunFor(0.5f);
+        Mouse(new Vector3(3f, 0f, 5f), false);
+        Assert.Equal(0f, drag.slideButton.transform.position.y);
+
+        Mouse(new Vector3(0f, 0f, 5f), true);
+        Engine.RunFor(2f);
+        Assert.Equal(1f, drag.slideButton.transform.position.y);
+        Mouse(drag.slideButton.transform.position, false);
+    }
+
+    [Fact]
+    public void SlidersTakeInputAgainWhenTheirPanelIsShownAgain()
+    {
+        StartGame();
+        GameObject panel = Make("Panel");
+        ChangePageOnDrag drag = Make("Pages", panel).AddComponent<ChangePageOnDrag>();
+        drag.slideButton = Button("PageKnob", new Vector3(0f, 0f, 5f), panel);
+        SliderPlayerController slider = Make("TiltSlider", panel).AddComponent<SliderPlayerController>();
+        slider.slideButton = Button("Knob", new Vector3(0f, -2f, 5f), panel);
+        float value = 0f;
+        slider.onSliderWasMoved += v => value = v;
+        Engine.Frame();
+        panel.SetActive(false);
+        Engine.Frame();
+        panel.SetActive(true);
+
+        Mouse(drag.slideButton.transform.position, true);
+        Mouse(drag.slideButton.transform.position, true);
+        Mouse(drag.slideButton.transform.position, false);
+        Assert.True(drag.slideButton.transform.position.y > 0f);
+        Mouse(slider.slideButton.transform.position, true);
+        Mouse(new Vector3(0.5f, -2f, 5f), true);
+        Assert.Equal(0.5f, value, 3);
     }
 
     [Fact]
