@@ -556,6 +556,12 @@ public class GameManager : Singleton<GameManager> {
 
     void ShowPublisherVideo()
     {
+        // With the video switched off there is no video manager; the logo follows at once.
+        if (useVideo == false)
+        {
+            ShowDeveloperLogo();
+            return;
+        }
 
         // EndPublisherVideo is never unsubscribed, unlike VideoIsComplete, which waits on the same
         // event.
@@ -576,6 +582,12 @@ public class GameManager : Singleton<GameManager> {
 
     void ShowDeveloperLogo()
     {
+        // With the logo switched off there is no logo manager; Update goes on as if it had closed.
+        if (useLogo == false)
+        {
+            logoClosed = true;
+            return;
+        }
         // The logo prefab is created before the logo manager is told to show it.
         Instantiate(logo);
         logoManager.onLogoAnimationComplete += LogoAnimationIsComplete;

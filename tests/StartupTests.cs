@@ -65,6 +65,22 @@ public class StartupTests : StartupTest
     }
 
     [Fact]
+    public void StartUpSkipsTheVideoOrTheLogoSwitchedOff()
+    {
+        StartGame(gm => gm.showVideo = false);
+        Assert.Equal("TitleScreen", Application.loadedLevelName);
+        Assert.DoesNotContain("[Log] Full-screen movie played: PublisherVideo.mp4", log);
+        Assert.Contains("[Log] Logo shown", log);
+
+        Engine.Reset();
+        log.Clear();
+        StartGame(gm => gm.showLogo = false);
+        Assert.Equal("TitleScreen", Application.loadedLevelName);
+        Assert.Contains("[Log] Full-screen movie played: PublisherVideo.mp4", log);
+        Assert.DoesNotContain("[Log] Logo shown", log);
+    }
+
+    [Fact]
     public void ANewDayOpensTheSignInAndRestartsTheCountAfterTen()
     {
         int today = DateTime.Now.DayOfYear;
