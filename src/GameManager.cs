@@ -563,8 +563,6 @@ public class GameManager : Singleton<GameManager> {
             return;
         }
 
-        // EndPublisherVideo is never unsubscribed, unlike VideoIsComplete, which waits on the same
-        // event.
         videoManager.onVideoComplete += EndPublisherVideo;
 
         videoManager.ShowVideo();
@@ -572,7 +570,10 @@ public class GameManager : Singleton<GameManager> {
 
     void EndPublisherVideo()
     {
-
+        // The video is done with: a repeat completion cannot show the logo again.
+        videoManager.onVideoComplete -= EndPublisherVideo;
+        videoManager.DestroyVideo();
+        videoManager = null;
         ShowDeveloperLogo();
     }
 
