@@ -95,7 +95,7 @@ public class SelectLevelView : GenericMenuInterfaceView
             inputManager.onButtonUp -= selectLevelController.ReleaseTouch;
             DisableGenericInterfaceClicks();
         }
-        base.DisableGenericInterfaceView();
+        base.DisableGenericInterfaceView(needReverseAnimation);
     }
 
     public override void EnableGenericInterfaceClicks()

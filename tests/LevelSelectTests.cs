@@ -129,6 +129,20 @@ public class LevelSelectTests : GameTest
     }
 
     [Fact]
+    public void AGiftOpensOverLevelSelectWithoutItsReverseAnimation()
+    {
+        ShopTests.GiftPrefab(1);
+        OpenLevelSelect();
+        // The platform's opening turn leaves the screen reversed; put it back in view first.
+        Animator screen = GameObject.Find("LevelSelect").GetComponent<Animator>();
+        screen.Play("StartAnimation");
+        screen.gameObject.SendMessage("OpenGift", "1");
+        Engine.Frames(3);
+        Assert.NotNull(GameObject.Find("Gift1_Popup"));
+        Assert.True(screen.GetCurrentAnimatorStateInfo(0).IsName("StartAnimation"));
+    }
+
+    [Fact]
     public void ItemsAreBoughtWithCoinsOrRefused()
     {
         OpenLevelSelect();
