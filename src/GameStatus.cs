@@ -322,6 +322,7 @@ public class GameStatus {
             else
             {
                 
+                currentLevelProperties.currentLevel = 0;
                 AllPacks[currentLevelProperties.currentPack].worlds[currentLevelProperties.currentWorld].done = true;
                 bool allWorldsDone = true;
                 for (int i = 0; i < AllPacks[currentLevelProperties.currentPack].worlds.Count; i++)

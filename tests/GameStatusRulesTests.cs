@@ -70,6 +70,7 @@ public class GameStatusRulesTests : GameTest
         status.UnlockNextLevel();
         Assert.False(status.GetPack(0).done);
         Assert.True(status.GetPack(1).locked);
+        Assert.NotNull(status.GetLevel());
 
         foreach (World world in status.GetPack(4).worlds)
         {
