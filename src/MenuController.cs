@@ -144,8 +144,15 @@ public class MenuController : Singleton<MenuController>, IMenuController
         else if (navigationBar != null)
         {
             navigationBar.GetComponent<Animator>().SetTrigger("ReverseAnimation");
-            // The one-second delay lets the reverse animation play before the bar is destroyed.
-            Invoke("DestroyNnavigationBar", 1f);
+            // The one-second delay lets the reverse animation play before the bar is destroyed;
+            // the reference is let go at once, so a screen opened meanwhile gets a new bar.
+            Destroy(navigationBar, 1f);
+            navigationBar = null;
+        }
+
+        if (menuInterface == MenuInterfaces.Null)
+        {
+            menuInterface = MenuInterfaces.TitleScreen;
         }
 
         if (needReverseAnimation)
@@ -200,11 +207,6 @@ public class MenuController : Singleton<MenuController>, IMenuController
                 // Leaving Upgrades2 removes the upgrades panel; Destroy accepts a null reference,
                 // so calling it when no panel exists has no effect.
                 Destroy(upgradesMenu);
-            }
-
-            if (menuInterface == MenuInterfaces.Null)
-            {
-                menuInterface = MenuInterfaces.TitleScreen;
             }
 
             if (menuInterface == MenuInterfaces.TitleScreen && GameStatus.introIsPlaying == false)

@@ -136,6 +136,21 @@ public class MenuTests : MenuTest
     }
 
     [Fact]
+    public void ANullRequestLoadsTheTitleAndAScreenOpenedRightAfterGetsItsOwnBar()
+    {
+        StartMenu();
+        MenuController menu = MenuController.Instance;
+        menu.LoadMenu(MenuInterfaces.Null, ToUpgrades(), 0, false);
+        Engine.Frames(3);
+        Assert.NotNull(GameObject.Find("TitleScreen"));
+
+        menu.LoadMenu(MenuInterfaces.Upgrades1, GameObject.Find("TitleScreen"));
+        Engine.RunFor(1.5f);
+        Assert.NotNull(GameObject.Find("NavigationBar(Clone)"));
+        Assert.NotNull(menu.navigationBar);
+    }
+
+    [Fact]
     public void TheFirstPlayOpensTheFirstGamePopupOnceThenPlayGoesToUpgrades1()
     {
         Popup<FirstGamePopup>(PopupNames.FirstGame_Popup, "Confirm_EnterButton");
