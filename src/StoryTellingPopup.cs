@@ -19,7 +19,7 @@ public class StoryTellingPopup : GenericPopup
 	{
 		base.Start();
 
-		soundVolume = Singleton<GameManager>.Instance.GetSoundManager().GetFxVolume ();
+		soundVolume = Singleton<GameManager>.Instance.GetSoundManager().GetMusicVolume ();
         StartCoroutine(InitalizeText());
         
 
@@ -106,8 +106,8 @@ public class StoryTellingPopup : GenericPopup
 			storyText.gameObject.GetComponent<RetroPrinterScriptBasic>().StartWriteText(textList);
 		}
 
-		// Music is lowered to a third of the effects volume while the story shows. The value
-		// stored at Start is put back as the music volume in ClosePopup.
+		// Music is lowered to a third of its volume while the story shows. The music volume
+		// stored at Start is put back in ClosePopup.
 		Singleton<GameManager>.Instance.GetSoundManager().SetMusicVolume(soundVolume / 3);
 	}
 

@@ -191,12 +191,12 @@ public class PopupTests : MenuTest
         Assert.True(Engine.RunUntil(() => TextOf("StoryPopupText") == texts.GetText("pack1StoryPopup_id")));
         AudioSource voice = Array.Find(CameraManagerGlobal.guiCamera.gameObject.GetComponentsInChildren<AudioSource>(), s => s.clip != null && s.clip.name == "VO_Story1");
         Assert.NotNull(voice);
-        Assert.Equal(sound.GetFxVolume() / 3, sound.GetMusicVolume());
+        Assert.Equal(Status.savedProperties.musicVolume / 3, sound.GetMusicVolume());
 
         Close("CloseButton_StoryPopup");
         Assert.Null(GameObject.Find("StoryTelling_Popup"));
         Assert.False(voice);
-        Assert.Equal(sound.GetFxVolume(), sound.GetMusicVolume());
+        Assert.Equal(Status.savedProperties.musicVolume, sound.GetMusicVolume());
     }
 
     [Fact]
@@ -207,7 +207,7 @@ public class PopupTests : MenuTest
         Open(PopupNames.StoryTelling_Popup, GameObject.Find("TitleScreen"));
         Close("CloseButton_StoryPopup");
         ISound sound = GameManager.Instance.GetSoundManager();
-        Assert.Equal(sound.GetFxVolume(), sound.GetMusicVolume());
+        Assert.Equal(Status.savedProperties.musicVolume, sound.GetMusicVolume());
         Assert.NotEqual(0, sound.GetMusicVolume());
     }
 
