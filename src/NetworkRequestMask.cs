@@ -22,7 +22,8 @@ public class NetworkRequestMask : MonoBehaviour {
             else
             {
                 content.text = "正在兑换中";
-                count = 0;
+                // The increment below brings it to 0, so every cycle shows six dots.
+                count = -1;
             }
 			count ++;
 			yield return new WaitForSeconds(0.5f);
