@@ -425,8 +425,8 @@ public class Upgrades2Controller : GenericMenuInterfaceController {
 				}
 				EnableClick(0);
 			}
+			leftSide.SetActive(false);
 		}
-		leftSide.SetActive(false);
 		
 	}
 	
@@ -464,6 +464,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController {
 		Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.Skins_SkinConfirmation);
 		Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript>().UpdateCurSkin(currentSkin, true);
 		Destroy(buyConfirmation);
+		leftSide.SetActive(true);
 		
 	}
 

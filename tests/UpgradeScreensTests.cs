@@ -189,6 +189,7 @@ public class UpgradeScreensTests : GameTest
         Click("SkinButton_1");
         Assert.Equal(1, Status.GetCurrentSkin());
         Assert.Equal("Truck_Normal_Skin01", Skin);
+        Assert.NotNull(GameObject.Find("LeftSide"));
 
         Click("SkinButton_2");
         Engine.RunFor(1.5f);
@@ -216,6 +217,7 @@ public class UpgradeScreensTests : GameTest
         Assert.Equal("", Text("CurUpgradeText"));
         Assert.Null(GameObject.Find("Upgrades2_Preview(Clone)"));
         Assert.Equal("Truck_Normal_Skin02", Skin);
+        Assert.NotNull(GameObject.Find("LeftSide"));
     }
 
     [Fact]
