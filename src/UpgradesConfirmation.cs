@@ -61,6 +61,13 @@ public class UpgradesConfirmation : MonoBehaviour
         GameObject temp;
         temp = GameObject.Find("PriceNumberText");
 
+        //пока не появится текст цены
+        while (temp == null)
+        {
+            temp = GameObject.Find("PriceNumberText");
+            yield return null;
+        }
+
         cancelButton = GameObject.Find("CancelButton_BG");
         infoBottom = GameObject.Find("Info");
         priceBottom = GameObject.Find("Price");
@@ -69,13 +76,6 @@ public class UpgradesConfirmation : MonoBehaviour
 
         //задержка блокировки нажатий кнопки отмены после активации этого меню
         StartCoroutine(DelayButton());
-
-        //пока не появится текст цены
-        while (temp == null)
-        {
-            temp = GameObject.Find("PriceNumberText");
-            yield return null;
-        }
 
         upgradeTitleText = GameObject.Find("UpgradeTitleText").GetComponent<TextMesh>();
 
