@@ -170,7 +170,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	public override void Update() {
 		base.Update();
 		if(loadingComplete) {
-            if (Input.GetKey(KeyCode.Escape) && !GameObject.Find("TimeCounter(Clone)"))
+            if (Input.GetKeyDown(KeyCode.Escape) && !GameObject.Find("TimeCounter(Clone)"))
             {
 				Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.HUD_ButtonPause,false); 
 				Singleton<LevelController>.Instance.PauseGame();

@@ -78,6 +78,17 @@ public class LevelPlayTests : LevelScene
     }
 
     [Fact]
+    public void EscapeHeldForSomeFramesOpensThePauseMenuOnce()
+    {
+        Play();
+        Input.SetKey(KeyCode.Escape, true);
+        Engine.Frames(5);
+        Input.SetKey(KeyCode.Escape, false);
+        Assert.Equal(1, Count(PopupNames.InGameMenu_Popup.ToString()));
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
     public void AtZeroTheClockRunsOutOnceAndTheContinuePopupLeavesForTheGarage()
     {
         Play(setup: level => Status.GetLevel(0, 0, 0).levelTime = 6);
