@@ -244,7 +244,10 @@ public class InGameInterfaceView : GenericInterfaceView {
 				item1Mask.StartMaskEffect();
 				ItemManager.damageRate = 1.2f;
 				ItemManager.speedRate = 1.2f;
-				StartCoroutine(ShowPowerUpEffect());
+				StopCoroutine("ShowPowerUpEffect");
+				StopCoroutine("UpdateEffectTextByItem");
+				UpdateEffectText();
+				StartCoroutine("ShowPowerUpEffect");
 			}else{
 			}
 		}
@@ -326,7 +329,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	}
 
 	private IEnumerator ShowPowerUpEffect () {
-		yield return StartCoroutine(UpdateEffectTextByItem());
+		yield return StartCoroutine("UpdateEffectTextByItem");
 		OnPowerUpCompleteTween();
 	}
 

@@ -68,4 +68,20 @@ public class InGameHudTests : LevelScene
         Assert.Equal(clock, Level.GetTimeManager().GetFloatTime(), 0);
         Assert.Equal("x0", Text("Item3Num").text);
     }
+
+    [Fact]
+    public void APowerItemUsedAgainWhileItRunsLastsTenSecondsFromTheSecondUseWithTheSameBonus()
+    {
+        Play(setup: level => Status.savedProperties.propPowerCount = 2);
+        Click(AllButtons.InGameItem1.ToString());
+        Engine.RunFor(5);
+        Click(AllButtons.InGameItem1.ToString());
+        Assert.StartsWith("伤害+20% 速度+20% ", Text("PowerEffectText").text);
+        Engine.RunFor(7);
+        Assert.Equal(1.2f, ItemManager.damageRate);
+        Assert.StartsWith("伤害+20% 速度+20% ", Text("PowerEffectText").text);
+        Engine.RunFor(5);
+        Assert.Equal(1f, ItemManager.damageRate);
+        Assert.Equal("", Text("PowerEffectText").text);
+    }
 }
