@@ -124,12 +124,12 @@ public class Upgrades2View : GenericMenuInterfaceView
 		if (button.name == AllButtons.CancelButton_BG.ToString()) {
             StartCoroutine(ShowMask());
 			upgradesController.CancelUpgrade ();
-            Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.U2_ButtonSmallBuy_Click);
+            Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.U2_ButtonSmallCancel_Click);
 		}
 
 		if (button.name == AllButtons.BuyButton_BG.ToString()) {
             StartCoroutine(ShowMask());
-            Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.U2_ButtonSmallCancel_Click);
+            Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.U2_ButtonSmallBuy_Click);
 			// If there is no skin prefab manager, this is a plain component upgrade; otherwise it
 			// is a skin upgrade.
 			if (upgradesController.skinesPrefabManager == null) {
