@@ -59,6 +59,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	private GameObject timeEffect;
 	private bool damageIsActive;
 	private float timeTodestroy;
+	private Color timeColor;
 	#endregion
 	
 	#region Methods
@@ -86,6 +87,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 		LevelController.coinsLocal = 0;
 		lifeText = GameObject.Find("HealthText").GetComponent<TextMesh>();
 		timeText = GameObject.Find("TimeText").GetComponent<TextMesh>();
+		timeColor = timeText.color;
 		item1Text = GameObject.Find("Item1Num").GetComponent<TextMesh>();
 		item2Text = GameObject.Find("Item2Num").GetComponent<TextMesh>();
 		item3Text = GameObject.Find("Item3Num").GetComponent<TextMesh>();
@@ -189,6 +191,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 				timeText.color = Color.red;
 				timeText.text = timeManager.GetFormatedTime();
 			} else {
+				timeText.color = timeColor;
 				timeText.text = timeManager.GetFormatedTime();
 			}
 			coinsText.text = (totalCoins + LevelController.coinsLocal).ToString();
