@@ -59,6 +59,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	private GameObject timeEffect;
 	private bool damageIsActive;
 	private float timeTodestroy;
+	private Color timeColor;
 	#endregion
 	
 	#region Methods
@@ -86,6 +87,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 		LevelController.coinsLocal = 0;
 		lifeText = GameObject.Find("HealthText").GetComponent<TextMesh>();
 		timeText = GameObject.Find("TimeText").GetComponent<TextMesh>();
+		timeColor = timeText.color;
 		item1Text = GameObject.Find("Item1Num").GetComponent<TextMesh>();
 		item2Text = GameObject.Find("Item2Num").GetComponent<TextMesh>();
 		item3Text = GameObject.Find("Item3Num").GetComponent<TextMesh>();
@@ -170,7 +172,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	public override void Update() {
 		base.Update();
 		if(loadingComplete) {
-            if (Input.GetKey(KeyCode.Escape) && !GameObject.Find("TimeCounter(Clone)"))
+            if (Input.GetKeyDown(KeyCode.Escape) && !GameObject.Find("TimeCounter(Clone)"))
             {
 				Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.HUD_ButtonPause,false); 
 				Singleton<LevelController>.Instance.PauseGame();
@@ -189,6 +191,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 				timeText.color = Color.red;
 				timeText.text = timeManager.GetFormatedTime();
 			} else {
+				timeText.color = timeColor;
 				timeText.text = timeManager.GetFormatedTime();
 			}
 			coinsText.text = (totalCoins + LevelController.coinsLocal).ToString();
@@ -244,7 +247,10 @@ public class InGameInterfaceView : GenericInterfaceView {
 				item1Mask.StartMaskEffect();
 				ItemManager.damageRate = 1.2f;
 				ItemManager.speedRate = 1.2f;
-				StartCoroutine(ShowPowerUpEffect());
+				StopCoroutine("ShowPowerUpEffect");
+				StopCoroutine("UpdateEffectTextByItem");
+				UpdateEffectText();
+				StartCoroutine("ShowPowerUpEffect");
 			}else{
 			}
 		}
@@ -326,7 +332,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	}
 
 	private IEnumerator ShowPowerUpEffect () {
-		yield return StartCoroutine(UpdateEffectTextByItem());
+		yield return StartCoroutine("UpdateEffectTextByItem");
 		OnPowerUpCompleteTween();
 	}
 
