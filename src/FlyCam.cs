@@ -27,10 +27,10 @@ public class FlyCam : MonoBehaviour
             // The waypoint in this camera's local space; its magnitude is the distance used for
             // the arrival check.
             Vector3 relativePos = transform.InverseTransformPoint(new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z));
-            Vector3 targetRotation = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z);
+            Vector3 targetPosition = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z);
             // LookRotation needs a non-zero vector, so a waypoint at the camera's exact position
             // gives no usable direction.
-            Quaternion rot = Quaternion.LookRotation(targetRotation - transform.position);
+            Quaternion rot = Quaternion.LookRotation(targetPosition - transform.position);
 
             // Scaling by deltaTime makes turning speed frame-rate independent. The Slerp factor is
             // a fraction per frame, not degrees per second.
