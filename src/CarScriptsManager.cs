@@ -22,10 +22,10 @@ public class CarScriptsManager : MonoBehaviour
 	IEnumerator InitializeCarScriptsManager()
 	{
 		// The slot indices must match the transform numbers used by CarTransformManager.
-		carScripts[0] = gameObject.AddComponent<Truck>();
-		carScripts[2] = gameObject.AddComponent<Drill>();
-		carScripts[1] = gameObject.AddComponent<FireTruck>();
-		carScripts[3] = gameObject.AddComponent<Chopper>();
+		carScripts[(int)CarTransforms.Truck] = gameObject.AddComponent<Truck>();
+		carScripts[(int)CarTransforms.Drill] = gameObject.AddComponent<Drill>();
+		carScripts[(int)CarTransforms.Gun] = gameObject.AddComponent<FireTruck>();
+		carScripts[(int)CarTransforms.Helicopter] = gameObject.AddComponent<Chopper>();
 
         // The loop starts at 1, so only the truck script stays enabled at start.
         for(int i = 1; i < carScripts.Length; i++)
@@ -33,7 +33,7 @@ public class CarScriptsManager : MonoBehaviour
 			carScripts[i].enabled = false;
 		}
 
-		oldScript = 0;
+		oldScript = (int)CarTransforms.Truck;
 
 		// The level gets the truck as its current car before the transform controller is even
 		// found.
@@ -90,15 +90,15 @@ public class CarScriptsManager : MonoBehaviour
 
         // Only the drill form uses the drill target finder, and only the gun form uses the gun
         // target finder.
-        if (currentTransform == 2) {
+        if (currentTransform == (int)CarTransforms.Drill) {
 			findTargetDrill.gameObject.SetActive(true);
 			findTargetGun.gameObject.SetActive(false);
 		}
-		if (currentTransform == 1) {
+		if (currentTransform == (int)CarTransforms.Gun) {
 			findTargetDrill.gameObject.SetActive(false);
 			findTargetGun.gameObject.SetActive(true);
 		}
-		if (currentTransform == 3 || currentTransform == 0) {
+		if (currentTransform == (int)CarTransforms.Helicopter || currentTransform == (int)CarTransforms.Truck) {
 			findTargetDrill.gameObject.SetActive(false);
 			findTargetGun.gameObject.SetActive(false);
 		}
