@@ -71,23 +71,23 @@ public class CarTransformManager : MonoBehaviour
 	{
 		if (key == Keys.transformTruck)
 		{
-			BeginTransform(0);
-			currentTransform = 0;
+			BeginTransform((int)CarTransforms.Truck);
+			currentTransform = (int)CarTransforms.Truck;
 		}
 		if (key == Keys.transformDrill)
 		{
-			BeginTransform(2);
-			currentTransform = 2;
+			BeginTransform((int)CarTransforms.Drill);
+			currentTransform = (int)CarTransforms.Drill;
 		}
 		if (key == Keys.transformGun)
 		{
-			BeginTransform(1);
-			currentTransform = 1;
+			BeginTransform((int)CarTransforms.Gun);
+			currentTransform = (int)CarTransforms.Gun;
 		}
 		if (key == Keys.Helicopter)
 		{
-			BeginTransform(3);
-			currentTransform = 3;
+			BeginTransform((int)CarTransforms.Helicopter);
+			currentTransform = (int)CarTransforms.Helicopter;
 		}
 	}
 
