@@ -93,14 +93,14 @@ public class LoadingAnimationManager : MonoBehaviour, ILoadingAnimation
         loadingAnimator.SetTrigger("ReverseAnimation");
         canDestroy = true;
     }
-    void GetFinalPositionTween()
+    void StartEndLoading()
     {
         endLoadingStarted = true;
     }
 
     public void ContinueInterfaceTransition()
     {
-        GetFinalPositionTween();
+        StartEndLoading();
     }
 
     private void MakePositiveTransition()
