@@ -43,7 +43,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	private TextMesh item1Text;
 	private TextMesh item2Text;
 	private TextMesh item3Text;
-	private TextMesh power;
+	private TextMesh powerEffectText;
 	private RectMaskEffect item1Mask;	//动画
 	private RectMaskEffect item2Mask;	//动画
 	private RectMaskEffect item3Mask;	//图片动画mask
@@ -98,7 +98,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 		item2Mask = GameObject.Find("IconMask2").GetComponent<RectMaskEffect>();
 		item3Mask = GameObject.Find("IconMask3").GetComponent<RectMaskEffect>();
 
-		power = GameObject.Find("PowerEffectText").GetComponent<TextMesh>();
+		powerEffectText = GameObject.Find("PowerEffectText").GetComponent<TextMesh>();
 		effectParent = GameObject.Find("HUDEffect");
 		coinsText.text = "0";
         
@@ -337,7 +337,7 @@ public class InGameInterfaceView : GenericInterfaceView {
 	}
 
 	public void UpdateEffectText(){
-		string temp = string.Empty;
+		string effects = string.Empty;
 		damage = 0;
 		if(ItemManager.skin9effect !=1){
 			damage += 20;
@@ -371,34 +371,34 @@ public class InGameInterfaceView : GenericInterfaceView {
 			coin += 20;
 		}
 		if(damage != 0){
-			temp += "伤害+"+ damage + "% ";
+			effects += "伤害+"+ damage + "% ";
 		}
 		if(speed != 0){
-			temp += "速度+" + speed + "% ";
+			effects += "速度+" + speed + "% ";
 		}
 		if(coin != 0){
-			temp += "金币+" + coin + "% ";
+			effects += "金币+" + coin + "% ";
 		}
-		power.text = temp;
+		powerEffectText.text = effects;
 	}
 	
 	public IEnumerator UpdateEffectTextByItem(){
-		string temp = string.Empty;
+		string effects = string.Empty;
 		damage += 20;
 		speed += 20;
 		if(damage != 0){
-			temp += "伤害+"+ damage + "% ";
+			effects += "伤害+"+ damage + "% ";
 		}
 		if(speed != 0){
-			temp += "速度+" + speed + "% ";
+			effects += "速度+" + speed + "% ";
 		}
 		if(coin != 0){
-			temp += "金币+" + coin + "% ";
+			effects += "金币+" + coin + "% ";
 		}
 		int time = 10; 
 	
 		while(true){
-			power.text = temp + " 剩余" + time + "s" ;
+			powerEffectText.text = effects + " 剩余" + time + "s" ;
 			time--;
 			yield return new WaitForSeconds(1);
 			if(time<0){
