@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class InfoPopUp : GenericPopup
 {
-    TextMesh showMessage;
+    TextMesh messageText;
 
     public override void PerformClickActions(GameObject button)
     {
@@ -19,7 +19,7 @@ public class InfoPopUp : GenericPopup
     /// </summary>
     public void SetText(string message)
     {
-        showMessage = GameObject.Find("ShowText").GetComponent<TextMesh>();
-        showMessage.text = message;
+        messageText = GameObject.Find("ShowText").GetComponent<TextMesh>();
+        messageText.text = message;
     }
 }
