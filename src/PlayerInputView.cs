@@ -136,10 +136,10 @@ public class PlayerInputView : MonoBehaviour
         if (currentTransformButton != null)
         {
             currentTransformButton.GetComponent<ScaleTransformButton>().SetDefaultScale();
-            bool items = true;
+            bool renameToTruck = true;
             if (currentTransformButton.name.Contains(CarTransforms.Truck.ToString()))
             {
-                items = false;
+                renameToTruck = false;
             }
 
             for (int i = 0; i < initialNames.Length; i++)
@@ -147,10 +147,9 @@ public class PlayerInputView : MonoBehaviour
                 buttons[i].name = initialNames[i];
             }
 
-            if (items == true)
+            if (renameToTruck == true)
             {
-                string buttonName = CarTransforms.Truck.ToString();
-                currentTransformButton.name = buttonName + "Button";
+                currentTransformButton.name = CarTransforms.Truck.ToString() + "Button";
             }
 
             for (int i = 0; i < buttons.Length; i++)
