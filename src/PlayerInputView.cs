@@ -169,7 +169,7 @@ public class PlayerInputView : MonoBehaviour
                 }
             }
 
-            if (currentTransform == 3)
+            if (currentTransform == (int)CarTransforms.Helicopter)
             {
                 inGameInterfaceController.fireButtonIcon1.sprite = inGameInterfaceController.chopperIcon;
                 inGameInterfaceController.fireButtonIcon2.sprite = inGameInterfaceController.chopperIcon;
@@ -182,7 +182,7 @@ public class PlayerInputView : MonoBehaviour
                 }
             }
 
-            if (currentTransform == 1)
+            if (currentTransform == (int)CarTransforms.Gun)
             {
                 inGameInterfaceController.fireButtonIcon1.sprite = inGameInterfaceController.fireIcon;
                 inGameInterfaceController.fireButtonIcon2.sprite = inGameInterfaceController.fireIcon;
@@ -190,7 +190,7 @@ public class PlayerInputView : MonoBehaviour
                 inGameInterfaceController.rightArrow.SetActive(true);
             }
 
-            if (currentTransform == 2)
+            if (currentTransform == (int)CarTransforms.Drill)
             {
                 inGameInterfaceController.fireButtonIcon1.sprite = null;
                 inGameInterfaceController.fireButtonIcon2.sprite = null;
@@ -198,7 +198,7 @@ public class PlayerInputView : MonoBehaviour
                 inGameInterfaceController.rightArrow.SetActive(true);   
             }
 
-            if (currentTransform == 0)
+            if (currentTransform == (int)CarTransforms.Truck)
             {
                 inGameInterfaceController.fireButtonIcon1.sprite = null;
                 inGameInterfaceController.fireButtonIcon2.sprite = null;
