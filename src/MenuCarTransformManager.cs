@@ -16,9 +16,9 @@ public class MenuCarTransformManager : TransformController
         InitializeTransformController(currentTransform);
     }
 
-    public void StartTransform(int transform, bool instant)
+    public void StartTransform(int newTransform, bool instant)
     {
-        StartNewTransform(transform, instant);
+        StartNewTransform(newTransform, instant);
     }
 
     public void StartAutotransform()
