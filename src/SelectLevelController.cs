@@ -84,7 +84,7 @@ public class SelectLevelController : GenericMenuInterfaceController {
 
 		Singleton<MenuController>.Instance.selectLevelController = GetComponent<SelectLevelController>();
 
-        selectLevelView = gameObject.AddComponent<SelectLevelView>() as SelectLevelView;
+        selectLevelView = gameObject.AddComponent<SelectLevelView>();
         // The view is added at run time, so it shows the item counts on the texts the screen wires here.
         selectLevelView.item1Num = item1Price;
         selectLevelView.item2Num = item2Price;
