@@ -136,10 +136,10 @@ public class PlayerInputView : MonoBehaviour
         if (currentTransformButton != null)
         {
             currentTransformButton.GetComponent<ScaleTransformButton>().SetDefaultScale();
-            bool items = true;
+            bool renameToTruck = true;
             if (currentTransformButton.name.Contains(CarTransforms.Truck.ToString()))
             {
-                items = false;
+                renameToTruck = false;
             }
 
             for (int i = 0; i < initialNames.Length; i++)
@@ -147,10 +147,9 @@ public class PlayerInputView : MonoBehaviour
                 buttons[i].name = initialNames[i];
             }
 
-            if (items == true)
+            if (renameToTruck == true)
             {
-                string buttonName = CarTransforms.Truck.ToString();
-                currentTransformButton.name = buttonName + "Button";
+                currentTransformButton.name = CarTransforms.Truck.ToString() + "Button";
             }
 
             for (int i = 0; i < buttons.Length; i++)
@@ -170,7 +169,7 @@ public class PlayerInputView : MonoBehaviour
                 }
             }
 
-            if (currentTransform == 3)
+            if (currentTransform == (int)CarTransforms.Helicopter)
             {
                 inGameInterfaceController.fireButtonIcon1.sprite = inGameInterfaceController.chopperIcon;
                 inGameInterfaceController.fireButtonIcon2.sprite = inGameInterfaceController.chopperIcon;
@@ -183,7 +182,7 @@ public class PlayerInputView : MonoBehaviour
                 }
             }
 
-            if (currentTransform == 1)
+            if (currentTransform == (int)CarTransforms.Gun)
             {
                 inGameInterfaceController.fireButtonIcon1.sprite = inGameInterfaceController.fireIcon;
                 inGameInterfaceController.fireButtonIcon2.sprite = inGameInterfaceController.fireIcon;
@@ -191,7 +190,7 @@ public class PlayerInputView : MonoBehaviour
                 inGameInterfaceController.rightArrow.SetActive(true);
             }
 
-            if (currentTransform == 2)
+            if (currentTransform == (int)CarTransforms.Drill)
             {
                 inGameInterfaceController.fireButtonIcon1.sprite = null;
                 inGameInterfaceController.fireButtonIcon2.sprite = null;
@@ -199,7 +198,7 @@ public class PlayerInputView : MonoBehaviour
                 inGameInterfaceController.rightArrow.SetActive(true);   
             }
 
-            if (currentTransform == 0)
+            if (currentTransform == (int)CarTransforms.Truck)
             {
                 inGameInterfaceController.fireButtonIcon1.sprite = null;
                 inGameInterfaceController.fireButtonIcon2.sprite = null;
