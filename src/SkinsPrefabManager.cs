@@ -24,7 +24,7 @@ public class SkinsPrefabManager : MonoBehaviour
 	public GameObject skinBg1;
 	public GameObject skinBg2;
 		
-	private int curSkin = 0;
+	private int currentPanel = 0;
 
 	// Use this for initialization
 	void Start () 
@@ -263,19 +263,19 @@ public class SkinsPrefabManager : MonoBehaviour
 	/// </summary>
 	public void ChangeSkinPanel(int index)
 	{
-		curSkin += index;
+		currentPanel += index;
 
-        if (curSkin >= 3)
+        if (currentPanel >= 3)
 		{
-            curSkin = 0;
+            currentPanel = 0;
 		}
 
-        if (curSkin <= -1)
+        if (currentPanel <= -1)
 		{
-			curSkin = 2;
+			currentPanel = 2;
 		}
 
-		switch (curSkin)
+		switch (currentPanel)
 		{
 			case 0:
             
