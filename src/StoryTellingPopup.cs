@@ -14,12 +14,12 @@ public class StoryTellingPopup : GenericPopup
 
 	SoundNames voiceOver;
 
-	private float soundVolume;
+	private float musicVolume;
 	public override void Start()
 	{
 		base.Start();
 
-		soundVolume = Singleton<GameManager>.Instance.GetSoundManager().GetMusicVolume ();
+		musicVolume = Singleton<GameManager>.Instance.GetSoundManager().GetMusicVolume ();
         StartCoroutine(InitalizeText());
         
 
@@ -108,7 +108,7 @@ public class StoryTellingPopup : GenericPopup
 
 		// Music is lowered to a third of its volume while the story shows. The music volume
 		// stored at Start is put back in ClosePopup.
-		Singleton<GameManager>.Instance.GetSoundManager().SetMusicVolume(soundVolume / 3);
+		Singleton<GameManager>.Instance.GetSoundManager().SetMusicVolume(musicVolume / 3);
 	}
 
 	public override void PerformClickActions(GameObject button)
@@ -134,7 +134,7 @@ public class StoryTellingPopup : GenericPopup
 
 	public override void ClosePopup (Action onPopupClose = null)
 	{
-		Singleton<GameManager>.Instance.GetSoundManager().SetMusicVolume(soundVolume);
+		Singleton<GameManager>.Instance.GetSoundManager().SetMusicVolume(musicVolume);
 		base.ClosePopup (onPopupClose);
 	}
 }
