@@ -113,7 +113,7 @@ public class TruckUpgradeCheck : MonoBehaviour {
 				}
 				// Every child except the effect, including non-matching ones, gets the skin
 				// material in slot 0, so each needs a SkinnedMeshRenderer.
-				Material[] _currentMaterialArray1 = this.transform.GetChild(j).GetComponent<SkinnedMeshRenderer>().materials;
+				Material[] _skinMaterialArray = this.transform.GetChild(j).GetComponent<SkinnedMeshRenderer>().materials;
 
 				string textureName = string.Empty;
 				// Skins 0..9 are zero padded: skin 3 gives "Skin03", skin 12 gives "Skin12".
@@ -122,19 +122,19 @@ public class TruckUpgradeCheck : MonoBehaviour {
 				} else {
 					textureName = "TruckUpgrades/Truck/Truck_Normal_Skin"+_gameStatusUpgrade.currentSkin;
 				}
-				_currentMaterialArray1[0] = Resources.Load<Material> (textureName);
-				this.transform.GetChild(j).GetComponent<SkinnedMeshRenderer>().materials =_currentMaterialArray1;
+				_skinMaterialArray[0] = Resources.Load<Material> (textureName);
+				this.transform.GetChild(j).GetComponent<SkinnedMeshRenderer>().materials =_skinMaterialArray;
 			}
 			if(i == 0) {
 				this.transform.GetChild(0).gameObject.name = "Body_Transformation0"+i;
 				if(gameCar){
 					// Only gameplay switches wheel models, under the object named "Wheels".
-					Transform tmp = GameObject.Find("Wheels").transform;
-					for (int x = 0; x < tmp.childCount; x ++){
-						for(int k = 0 ; k < tmp.GetChild(x).childCount ; k ++){
+					Transform wheels = GameObject.Find("Wheels").transform;
+					for (int x = 0; x < wheels.childCount; x ++){
+						for(int k = 0 ; k < wheels.GetChild(x).childCount ; k ++){
 							
-							if(tmp.GetChild(x).GetChild(k).name.Contains("Wheels_U"+ _gameStatusUpgrade.currentUpgrade)){
-								tmp.GetChild(x).GetChild(k).gameObject.SetActive(true);
+							if(wheels.GetChild(x).GetChild(k).name.Contains("Wheels_U"+ _gameStatusUpgrade.currentUpgrade)){
+								wheels.GetChild(x).GetChild(k).gameObject.SetActive(true);
 								int colorIndex =0;
 								if (_gameStatusUpgrade.currentColor == 0) {
 									colorIndex = 0;
@@ -146,10 +146,10 @@ public class TruckUpgradeCheck : MonoBehaviour {
 									colorIndex =  3;
 								}
 								string materialName ="TruckUpgrades/Truck_Wheels/Truck_Wheels_U" + _gameStatusUpgrade.currentUpgrade +"_"+colorIndex;
-								tmp.GetChild(x).GetChild(k).gameObject.renderer.material = Resources.Load<Material> (materialName);
+								wheels.GetChild(x).GetChild(k).gameObject.renderer.material = Resources.Load<Material> (materialName);
 								
 							} else {
-								tmp.GetChild(x).GetChild(k).gameObject.SetActive(false);
+								wheels.GetChild(x).GetChild(k).gameObject.SetActive(false);
 							}
 						}
 					}
