@@ -189,7 +189,7 @@ public class TruckUpgradeCheck : MonoBehaviour {
 				string materialName ="TruckUpgrades/Truck_Wheels/Truck_Wheels_U" + TruckUpgrade.currentUpgrade +"_"+colorIndex;
 				wheel.transform.GetChild(i).gameObject.renderer.material = Resources.Load<Material> (materialName);
 				
-			} else if(MenuCarTransformManager.currentTransform == 3 ){
+			} else if(MenuCarTransformManager.currentTransform == (int)CarTransforms.Helicopter ){
 				if(wheel.transform.GetChild(i).name.Contains("Heli_U"+ TruckUpgrade.currentUpgrade)){
 					wheel.transform.GetChild(i).gameObject.SetActive(true);
 				} else {
