@@ -129,7 +129,7 @@ public class Upgrades1Controller : GenericMenuInterfaceController
 		this.ActivateCover ();
 		// EnableClick is subscribed on each switch and removes itself when the animation
 		// completes, so clicks return only after the truck finishes moving.
-		TransformController.onCarAnimationComplete = (CarAnimationComplete)Delegate.Combine (TransformController.onCarAnimationComplete, new CarAnimationComplete (this.EnableClick));
+		TransformController.onCarAnimationComplete += EnableClick;
 		Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript> ().UpdateInterface (true);
 	}
 
@@ -178,13 +178,13 @@ public class Upgrades1Controller : GenericMenuInterfaceController
 		Singleton<MenuController>.Instance.menuCarTransformManager.StartTransform (MenuCarTransformManager.currentTransform, false);
 		this.ActivateCover ();
 		Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript> ().UpdateInterface (true);
-		TransformController.onCarAnimationComplete = (CarAnimationComplete)Delegate.Combine (TransformController.onCarAnimationComplete, new CarAnimationComplete (this.EnableClick));
+		TransformController.onCarAnimationComplete += EnableClick;
 	}
 
 
 	private void EnableClick (int currentTransform)
 	{
-		TransformController.onCarAnimationComplete = (CarAnimationComplete)Delegate.Remove (TransformController.onCarAnimationComplete, new CarAnimationComplete (this.EnableClick));
+		TransformController.onCarAnimationComplete -= EnableClick;
 		this.correspondingView.EnableGenericInterfaceClicks ();
 	}
 
