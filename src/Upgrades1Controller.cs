@@ -192,7 +192,7 @@ public class Upgrades1Controller : GenericMenuInterfaceController
 	public void ReturnView ()
 	{
 		this.correspondingView.EnableGenericInterfaceView ();
-		((Component)this.correspondingView).gameObject.GetComponent<Animator> ().SetTrigger ("StartAnimation");
+		this.correspondingView.gameObject.GetComponent<Animator> ().SetTrigger ("StartAnimation");
 	    // Refreshed on return so purchases or rewards claimed elsewhere are reflected.
 	    RefreshGiftButtons();
 	    RefreshVip();
