@@ -142,11 +142,11 @@ public class Upgrades2View : GenericMenuInterfaceView
 		if (button.name.Contains("SkinButton")) {
 			DisableGenericInterfaceClicks();
 			Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.Skins_SelectSkin);
-			int switc;
+			int skinIndex;
 			// The skin index is the text after the first underscore, so "SkinButton_3" gives 3. If
-			// parsing fails, switc becomes 0. A name with no underscore throws.
-			Int32.TryParse (button.name.Split('_')[1], out switc);
-			upgradesController.SetSkin (switc);
+			// parsing fails, skinIndex becomes 0. A name with no underscore throws.
+			Int32.TryParse (button.name.Split('_')[1], out skinIndex);
+			upgradesController.SetSkin (skinIndex);
 		}
 
 		// Both skin-panel arrows assume skinesPrefabManager is set; they play no sound.
