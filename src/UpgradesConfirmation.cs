@@ -58,13 +58,13 @@ public class UpgradesConfirmation : MonoBehaviour
         // to -1.
         curPrice = Int32.Parse(price);
 
-        GameObject temp;
-        temp = GameObject.Find("PriceNumberText");
+        GameObject priceNumberObject;
+        priceNumberObject = GameObject.Find("PriceNumberText");
 
         //пока не появится текст цены
-        while (temp == null)
+        while (priceNumberObject == null)
         {
-            temp = GameObject.Find("PriceNumberText");
+            priceNumberObject = GameObject.Find("PriceNumberText");
             yield return null;
         }
 
@@ -115,7 +115,7 @@ public class UpgradesConfirmation : MonoBehaviour
             buyButtonText.text = currentSkin == -1 ? "升级" : "购买";
         }
 
-        priceNumberText = temp.GetComponent<TextMesh>();
+        priceNumberText = priceNumberObject.GetComponent<TextMesh>();
 
         //бесплатное улучшение
         if (price == "-1")
