@@ -186,7 +186,7 @@ public class UpgradesConfirmation : MonoBehaviour
 
     public void DestroyArrow()
     {
-        if ((bool)arrow)
+        if (arrow)
             Destroy(arrow);
     }
 
