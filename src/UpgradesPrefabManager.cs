@@ -42,24 +42,24 @@ public class UpgradesPrefabManager : MonoBehaviour
     /// Each 20-entry table holds stage-one values at indices 0-9 and stage-two values at 10-19; for
     /// example, stage two at level 3 reads index 13.
     /// </summary>
-    private float[] num1Texts = new float[20] { 50, 60, 70, 80, 90,
+    private float[] speedValues = new float[20] { 50, 60, 70, 80, 90,
                                                110, 130, 150, 170, 190,
                                                210, 230, 260, 290, 320,
                                                350, 380, 410, 440, 470 };
 
-    private float[] num2Texts = new float[20] { 106, 124, 154, 196, 250,
+    private float[] damageValues = new float[20] { 106, 124, 154, 196, 250,
                                                316, 394, 484, 586, 700,
                                                826, 964, 1114, 1276, 1450,
                                                1636, 1834, 2044, 2266, 2500
     };
 
-    private float[] num3Texts = new float[20] { 124, 136, 156, 184, 220, 
+    private float[] impactValues = new float[20] { 124, 136, 156, 184, 220, 
                                                264, 316, 376, 444, 520,
                                                604, 696, 796, 904, 1020,
                                                1144, 1276, 1416, 1564, 1720
     };
 
-    private float[] num4Texts = new float[20] { 165, 180, 205, 240, 285, 
+    private float[] thrustValues = new float[20] { 165, 180, 205, 240, 285, 
                                                340, 405, 480, 565, 660, 
                                                765, 880, 1005, 1140, 1285, 
                                                1440, 1605, 1780, 1965, 2160 };
@@ -150,21 +150,21 @@ public class UpgradesPrefabManager : MonoBehaviour
                 {
                     if (carUpgrade.currentUpgrade == 0)
                     {
-                        num1Text.text = "速度" + num1Texts[carUpgrade.currentColor].ToString();
+                        num1Text.text = "速度" + speedValues[carUpgrade.currentColor].ToString();
                     }
                     else if (carUpgrade.currentUpgrade == 1)
                     {
-                        num1Text.text = "速度" + num1Texts[carUpgrade.currentColor].ToString();
+                        num1Text.text = "速度" + speedValues[carUpgrade.currentColor].ToString();
                         // Before stage two is bought, the second slot previews stage two's first
                         // value, index 10.
-                        num2Text.text = "速度" + num1Texts[10].ToString();
+                        num2Text.text = "速度" + speedValues[10].ToString();
                     }
                     else
                     {
                         // Once stage two is owned, the first slot is pinned to stage one's top
                         // value, index 9.
-                        num1Text.text = "速度" + num1Texts[9].ToString();
-                        num2Text.text = "速度" + num1Texts[carUpgrade.currentColor + 10].ToString();
+                        num1Text.text = "速度" + speedValues[9].ToString();
+                        num2Text.text = "速度" + speedValues[carUpgrade.currentColor + 10].ToString();
                     }
                 }
                 break;
@@ -172,17 +172,17 @@ public class UpgradesPrefabManager : MonoBehaviour
                 {
                     if (carUpgrade.currentUpgrade == 0)
                     {
-                        num1Text.text = "伤害" + num2Texts[carUpgrade.currentColor].ToString();
+                        num1Text.text = "伤害" + damageValues[carUpgrade.currentColor].ToString();
                     }
                     else if (carUpgrade.currentUpgrade == 1)
                     {
-                        num1Text.text = "伤害" + num2Texts[carUpgrade.currentColor].ToString();
-                        num2Text.text = "伤害" + num2Texts[10].ToString();
+                        num1Text.text = "伤害" + damageValues[carUpgrade.currentColor].ToString();
+                        num2Text.text = "伤害" + damageValues[10].ToString();
                     }
                     else
                     {
-                        num1Text.text = "伤害" + num2Texts[9].ToString();
-                        num2Text.text = "伤害" + num2Texts[carUpgrade.currentColor + 10].ToString();
+                        num1Text.text = "伤害" + damageValues[9].ToString();
+                        num2Text.text = "伤害" + damageValues[carUpgrade.currentColor + 10].ToString();
                     }
                 }
                 break;
@@ -191,17 +191,17 @@ public class UpgradesPrefabManager : MonoBehaviour
                 {
                     if (carUpgrade.currentUpgrade == 0)
                     {
-                        num1Text.text = "冲击力" + num3Texts[carUpgrade.currentColor].ToString();
+                        num1Text.text = "冲击力" + impactValues[carUpgrade.currentColor].ToString();
                     }
                     else if (carUpgrade.currentUpgrade == 1)
                     {
-                        num1Text.text = "冲击力" + num3Texts[carUpgrade.currentColor].ToString();
-                        num2Text.text = "冲击力" + num3Texts[10].ToString();
+                        num1Text.text = "冲击力" + impactValues[carUpgrade.currentColor].ToString();
+                        num2Text.text = "冲击力" + impactValues[10].ToString();
                     }
                     else
                     {
-                        num1Text.text = "冲击力" + num3Texts[9].ToString();
-                        num2Text.text = "冲击力" + num3Texts[carUpgrade.currentColor + 10].ToString();
+                        num1Text.text = "冲击力" + impactValues[9].ToString();
+                        num2Text.text = "冲击力" + impactValues[carUpgrade.currentColor + 10].ToString();
                     }
                 }
                 break;
@@ -210,17 +210,17 @@ public class UpgradesPrefabManager : MonoBehaviour
                 {
                     if (carUpgrade.currentUpgrade == 0)
                     {
-                        num1Text.text = "推进力" + num4Texts[carUpgrade.currentColor].ToString();
+                        num1Text.text = "推进力" + thrustValues[carUpgrade.currentColor].ToString();
                     }
                     else if (carUpgrade.currentUpgrade == 1)
                     {
-                        num1Text.text = "推进力" + num4Texts[carUpgrade.currentColor].ToString();
-                        num2Text.text = "推进力" + num4Texts[10].ToString();
+                        num1Text.text = "推进力" + thrustValues[carUpgrade.currentColor].ToString();
+                        num2Text.text = "推进力" + thrustValues[10].ToString();
                     }
                     else
                     {
-                        num1Text.text = "推进力" + num4Texts[9].ToString();
-                        num2Text.text = "推进力" + num4Texts[carUpgrade.currentColor + 10].ToString();
+                        num1Text.text = "推进力" + thrustValues[9].ToString();
+                        num2Text.text = "推进力" + thrustValues[carUpgrade.currentColor + 10].ToString();
                     }
                 }
                 break;
