@@ -62,7 +62,7 @@ public class LevelController : Singleton<LevelController>, ILevelController
 
         carDead = false;
         carLife = GenericCar.maxLife;
-        CarTransformManager.currentTransform = 0;
+        CarTransformManager.currentTransform = (int)CarTransforms.Truck;
         PlayerInputView.currentTransformTaste = 1;
         timeManager = new TimeManager();
         timeManager.SetPositiveOrNegativeCounter(false);

@@ -654,7 +654,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController {
 			Destroy(skinsPrefab, 1);
 		}
 		
-		Singleton<MenuController>.Instance.menuCarTransformManager.StartTransform(0, false);
+		Singleton<MenuController>.Instance.menuCarTransformManager.StartTransform((int)CarTransforms.Truck, false);
 		menuController.LoadMenu(MenuInterfaces.LevelSelect, gameObject, 1.0f);
         correspondingView.DisableGenericInterfaceView(true);
 	}
