@@ -794,7 +794,7 @@ public class SelectLevelController : GenericMenuInterfaceController {
         // A level with no coins at all shows "0" rather than "0/0".
         if (gameStatus.AllPacks[currentPack - 1].worlds[currentWorld - 1].levels[currentLevel - 1].remainingCoins == 0 && gameStatus.AllPacks[currentPack - 1].worlds[currentWorld - 1].levels[currentLevel - 1].totalCoins == 0)
         {
-            GameObject.Find("LevelCoinsText").GetComponent<TextMesh>().text = "" + 0 + "" + string.Empty;
+            GameObject.Find("LevelCoinsText").GetComponent<TextMesh>().text = "0";
         }
         else
         {
